@@ -1,0 +1,18 @@
+using System;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using Microsoft.SharePoint;
+
+namespace RENDALIN.AutoComplete
+{
+    public class AutoCompleteUserControl : UserControl
+    {
+        /// <summary>
+        /// Empty handler; type-ahead behaviour comes from the template markup.
+        /// </summary>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+    }
+}
