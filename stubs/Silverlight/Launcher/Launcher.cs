@@ -57,23 +57,13 @@ namespace SilverlightLauncher
 
         // Prints each element with its type, x:Name and the values set on it (those that differ from their
         // defaults), then the elements it holds, indented.
-        public static void Print(object element, TextWriter output)
-        {
-            Print(element, output, "", new HashSet<object>());
-        }
-
-        private static void Print(object element, TextWriter output, string indent, HashSet<object> printed)
+        public static void Print(object element, TextWriter output, string indent = "")
         {
             List<object> children = new List<object>();
             output.Write(indent + element.GetType().FullName);
-            if (!printed.Add(element))
-            {
-                output.WriteLine(" (above)");
-                return;
-            }
             foreach (PropertyInfo property in element.GetType().GetProperties())
             {
-                object value = property.GetIndexParameters().Length == 0 ? property.GetValue(element, null) : null;
+                object value = property.GetValue(element, null);
                 if (value is string || value is ValueType)
                 {
                     object unset = value is string ? "" : Activator.CreateInstance(value.GetType());
@@ -97,7 +87,7 @@ namespace SilverlightLauncher
             output.WriteLine();
             foreach (object child in children)
             {
-                Print(child, output, indent + "    ", printed);
+                Print(child, output, indent + "    ");
             }
         }
     }
