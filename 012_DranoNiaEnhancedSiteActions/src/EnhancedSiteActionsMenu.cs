@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Web.UI;
 using System.Web.UI.WebControls;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.WebControls;
@@ -194,7 +192,7 @@ namespace DranoNia.EnhancedSiteActions
 
       smt.Controls.Add(curlSite);
 
-      string siteWebPartsUrl = string.Format("/_catalogs/wp/Forms/AllItems.aspx", 
+      string siteWebPartsUrl = string.Format("{0}/_catalogs/wp/Forms/AllItems.aspx", 
         SPContext.Current.Site.Url);
 
       MenuItemTemplate siteWebPartsMt = GetNewItemTemplate(

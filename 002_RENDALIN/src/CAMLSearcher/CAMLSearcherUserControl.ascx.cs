@@ -1,8 +1,5 @@
 using System;
 using System.Web.UI;
-using System.Web.UI.WebControls;
-using System.Web.UI.WebControls.WebParts;
-using Microsoft.SharePoint;
 
 namespace RENDALIN.CAMLSearcher
 {

@@ -1,0 +1,2 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="RENDALIN.JavascriptOMWebPart.JavascriptOMWebPartUserControl" %>
+<div id="JavascriptOMOutput"></div>

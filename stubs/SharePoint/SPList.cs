@@ -1,0 +1,24 @@
+// Stand-in for SharePoint's SPList: a list of the site description.
+using System;
+using System.Xml.Linq;
+
+namespace Microsoft.SharePoint
+{
+    public class SPList
+    {
+        private readonly XElement list;
+
+        internal SPList(XElement list)
+        {
+            this.list = list;
+        }
+
+        public Guid ID => new Guid((string)list.Attribute("id"));
+
+        public string Title => (string)list.Attribute("title");
+
+        public bool Hidden => (bool?)list.Attribute("hidden") ?? false;
+
+        public string ImageUrl => (string)list.Attribute("imageUrl");
+    }
+}

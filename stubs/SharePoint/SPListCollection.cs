@@ -1,0 +1,12 @@
+// Stand-in for SharePoint's SPListCollection: the lists of a web.
+using System.Collections.Generic;
+
+namespace Microsoft.SharePoint
+{
+    public class SPListCollection : List<SPList>
+    {
+        internal SPListCollection(IEnumerable<SPList> lists) : base(lists)
+        {
+        }
+    }
+}

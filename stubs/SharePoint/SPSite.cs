@@ -1,0 +1,35 @@
+// Stand-in for SharePoint's SPSite: the site collection that the site description file describes
+// (the file that the stand-in site's SiteDescription setting names), at the URL it is opened with.
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.Configuration;
+using System.Xml.Linq;
+
+namespace Microsoft.SharePoint
+{
+    public class SPSite
+    {
+        // Loaded once, so that the site's data lasts as long as the site runs.
+        static readonly XElement description = XDocument.Load(System.IO.Path.Combine(
+            HttpRuntime.AppDomainAppPath, WebConfigurationManager.AppSettings["SiteDescription"])).Root;
+
+        public SPSite(string url)
+        {
+            Url = url.TrimEnd('/');
+        }
+
+        public string Url { get; }
+
+        public bool CatchAccessDeniedException { get; set; } = true;
+
+        // The web that a server-relative path lies in: the one whose path is the longest that starts it.
+        internal SPWeb WebAt(string path)
+        {
+            return description.Elements("web")
+                .Where(web => (path + "/").StartsWith(SPWeb.PathOf(web) + "/", StringComparison.OrdinalIgnoreCase))
+                .Select(web => new SPWeb(this, web))
+                .OrderBy(web => web.Url.Length).Last();
+        }
+    }
+}

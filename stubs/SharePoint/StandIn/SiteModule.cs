@@ -1,0 +1,32 @@
+// Does SharePoint's part for each request on the stand-in site: opens the site at the request's
+// address, makes the web that the request's path lies in the current web (SPContext.Current), and
+// serves the pages under a web's path from the site's folder, as SharePoint serves every web.
+using System;
+using System.Web;
+using Microsoft.SharePoint;
+
+namespace SharePointStandIn
+{
+    public class SiteModule : IHttpModule
+    {
+        public void Init(HttpApplication application)
+        {
+            application.BeginRequest += BeginRequest;
+        }
+
+        public void Dispose()
+        {
+        }
+
+        private static void BeginRequest(object sender, EventArgs e)
+        {
+            HttpContext http = ((HttpApplication)sender).Context;
+            SPSite site = new SPSite(http.Request.Url.GetLeftPart(UriPartial.Authority));
+            SPWeb web = site.WebAt(http.Request.Path);
+            http.Items[typeof(SPContext)] = new SPContext(site, web);
+            int webPathLength = web.Url.Length - site.Url.Length;
+            if (webPathLength > 0)
+                http.RewritePath(http.Request.Path.Substring(webPathLength), null, http.Request.QueryString.ToString());
+        }
+    }
+}
