@@ -1,5 +1,7 @@
 // Stand-in for SharePoint's SPList: a list of the site description.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Xml.Linq;
 
 namespace Microsoft.SharePoint
@@ -20,5 +22,7 @@ namespace Microsoft.SharePoint
         public bool Hidden => (bool?)list.Attribute("hidden") ?? false;
 
         public string ImageUrl => (string)list.Attribute("imageUrl");
+
+        public List<SPListItem> Items => list.Elements("item").Select(item => new SPListItem(item)).ToList();
     }
 }

@@ -1,4 +1,5 @@
 // Stand-in for SharePoint's SPListCollection: the lists of a web.
+using System;
 using System.Collections.Generic;
 
 namespace Microsoft.SharePoint
@@ -8,5 +9,7 @@ namespace Microsoft.SharePoint
         internal SPListCollection(IEnumerable<SPList> lists) : base(lists)
         {
         }
+
+        public SPList this[Guid id] => Find(list => list.ID == id);
     }
 }

@@ -8,7 +8,7 @@ using System.Xml.Linq;
 
 namespace Microsoft.SharePoint
 {
-    public class SPSite
+    public class SPSite : IDisposable
     {
         // Loaded once, so that the site's data lasts as long as the site runs.
         static readonly XElement description = XDocument.Load(System.IO.Path.Combine(
@@ -19,9 +19,25 @@ namespace Microsoft.SharePoint
             Url = url.TrimEnd('/');
         }
 
+        // A site opened by its id is the one site of the description, at the current request's address.
+        public SPSite(Guid id) : this(HttpContext.Current.Request.Url.GetLeftPart(UriPartial.Authority))
+        {
+        }
+
         public string Url { get; }
 
+        public Guid ID => (Guid?)description.Attribute("id") ?? Guid.Empty;
+
         public bool CatchAccessDeniedException { get; set; } = true;
+
+        public SPWeb OpenWeb(Guid id)
+        {
+            return new SPWeb(this, description.Elements("web").First(web => (Guid?)web.Attribute("id") == id));
+        }
+
+        public void Dispose()
+        {
+        }
 
         // The web that a server-relative path lies in: the one whose path is the longest that starts it.
         internal SPWeb WebAt(string path)

@@ -7,7 +7,7 @@ using System.Xml.Linq;
 
 namespace Microsoft.SharePoint
 {
-    public class SPWeb
+    public class SPWeb : IDisposable
     {
         private readonly SPSite site;
         private readonly XElement web;
@@ -20,6 +20,10 @@ namespace Microsoft.SharePoint
 
         // The web's path on the site, without a closing slash: "" for the top web.
         internal static string PathOf(XElement web) => ((string)web.Attribute("url")).TrimEnd('/');
+
+        public Guid ID => (Guid?)web.Attribute("id") ?? Guid.Empty;
+
+        public string Title => (string)web.Attribute("title");
 
         public string Url => site.Url + PathOf(web);
 
@@ -37,6 +41,10 @@ namespace Microsoft.SharePoint
             if (site.CatchAccessDeniedException)
                 throw new HttpException(401, "Access denied.");
             throw new UnauthorizedAccessException();
+        }
+
+        public void Dispose()
+        {
         }
     }
 }

@@ -1,0 +1,19 @@
+// Stand-in for SharePoint's SPListItem: an item of a list of the site description.
+using System.Xml.Linq;
+
+namespace Microsoft.SharePoint
+{
+    public class SPListItem
+    {
+        private readonly XElement item;
+
+        internal SPListItem(XElement item)
+        {
+            this.item = item;
+        }
+
+        public int ID => (int)item.Attribute("id");
+
+        public string Title => (string)item.Attribute("title");
+    }
+}
