@@ -1,7 +1,6 @@
-// Stand-in for the ADOMD.NET client (Microsoft.AnalysisServices.AdomdClient): no Analysis Services
-// server can be had here, so cubes are tab-separated files in a data folder, one folder per catalog
-// and one file per cube. A file's header row names the measures after the row caption column; each
-// further row is a member's caption and its measure values.
+// Stand-in for the ADOMD.NET client: no Analysis Services server can be had here, so a cube is a
+// tab-separated file <data folder>/<catalog>/<cube>.tsv. Its header row names the measures after the
+// caption column; each further row is a member's caption and its measure values.
 using System;
 using System.Configuration;
 using System.Data.Common;
@@ -14,10 +13,9 @@ namespace Microsoft.AnalysisServices.AdomdClient
     {
         public string ConnectionString { get; set; }
 
-        internal string CatalogFolder { get; private set; }
+        internal string CatalogFolder;
 
-        // The data folder is the site's AdomdDataFolder setting (relative to the site), or the
-        // environment variable of that name.
+        // The data folder: the environment variable AdomdDataFolder, else the site's setting of that name.
         public void Open()
         {
             DbConnectionStringBuilder builder = new DbConnectionStringBuilder();
@@ -34,19 +32,13 @@ namespace Microsoft.AnalysisServices.AdomdClient
 
         public string CommandText { get; set; }
 
-        // Reads "select [Measures].[m] on 0, ... on 1 from [cube]": rows of the cube's file, with the
-        // caption and the value of measure m.
+        // "select [Measures].[m] on 0, ... on 1 from [cube]": each row's caption and value of m.
         public AdomdDataReader ExecuteReader()
         {
-            string measure = Regex.Match(CommandText, @"\[Measures\]\.\[([^\]]+)\]\s+on\s+(0|columns)\b", RegexOptions.IgnoreCase).Groups[1].Value;
+            string measure = Regex.Match(CommandText, @"\[Measures\]\.\[([^\]]+)\]\s+on\s+0", RegexOptions.IgnoreCase).Groups[1].Value;
             string cube = Regex.Match(CommandText, @"\bfrom\s+\[([^\]]+)\]", RegexOptions.IgnoreCase).Groups[1].Value;
             string[] lines = File.ReadAllLines(Path.Combine(Connection.CatalogFolder, cube + ".tsv"));
-            int column = Array.IndexOf(lines[0].Split('\t'), measure);
-            if (column < 1)
-            {
-                throw new InvalidOperationException("No measure " + measure + " in cube " + cube);
-            }
-            return new AdomdDataReader(lines, column);
+            return new AdomdDataReader(lines, Array.IndexOf(lines[0].Split('\t'), measure));
         }
     }
 

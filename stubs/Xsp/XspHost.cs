@@ -1,11 +1,7 @@
-// Stand-in for xsp4's front end: Debian's xsp4 4.2 refers to Mono.Security's old TLS types, which
-// Mono 6.8 no longer ships, and stops at start. This serves a site as xsp4 would, with the runtime's
-// own ASP.NET hosting (System.Web.Hosting) behind an HttpListener. The site's domain loads this
-// assembly, so its folder goes in MONO_PATH:
-//   MONO_PATH=<this folder> mono XspHost.exe --address 127.0.0.1 --port 18040 --root <site>
+// Stand-in for xsp4, whose Debian build stops at start under Mono 6.8 (it needs TLS types that
+// Mono.Security dropped): the runtime's ASP.NET hosting behind an HttpListener. The site's domain
+// loads this assembly, so its folder goes in MONO_PATH.
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Threading;
@@ -16,18 +12,11 @@ namespace XspHost
 {
     public class Host : MarshalByRefObject
     {
+        // XspHost.exe --address 127.0.0.1 --port 18040 --root <site>
         public static void Main(string[] args)
         {
-            Dictionary<string, string> options = new Dictionary<string, string>();
-            for (int i = 0; i + 1 < args.Length; i += 2)
-            {
-                options[args[i]] = args[i + 1];
-            }
-            string root = Path.GetFullPath(options["--root"]);
-            Host host = (Host)ApplicationHost.CreateApplicationHost(typeof(Host), "/", root);
-            string prefix = "http://" + options["--address"] + ":" + options["--port"] + "/";
-            Console.WriteLine("Serving " + root + " at " + prefix);
-            host.Listen(prefix);
+            Host host = (Host)ApplicationHost.CreateApplicationHost(typeof(Host), "/", System.IO.Path.GetFullPath(args[5]));
+            host.Listen("http://" + args[1] + ":" + args[3] + "/");
         }
 
         public void Listen(string prefix)
@@ -63,11 +52,6 @@ namespace XspHost
             return context.Request.Headers[GetKnownRequestHeaderName(index)];
         }
 
-        public override string GetUnknownRequestHeader(string name)
-        {
-            return context.Request.Headers[name];
-        }
-
         public override string[][] GetUnknownRequestHeaders()
         {
             return context.Request.Headers.AllKeys.Where(name => GetKnownRequestHeaderIndex(name) < 0)
@@ -90,7 +74,7 @@ namespace XspHost
             SendUnknownResponseHeader(GetKnownResponseHeaderName(index), value);
         }
 
-        // HttpListener sets the framing headers (Content-Length, Transfer-Encoding) itself.
+        // HttpListener writes the framing headers (Content-Length, Transfer-Encoding) itself.
         public override void SendUnknownResponseHeader(string name, string value)
         {
             if (!WebHeaderCollection.IsRestricted(name, true))
@@ -102,15 +86,6 @@ namespace XspHost
         public override void SendResponseFromMemory(byte[] data, int length)
         {
             context.Response.OutputStream.Write(data, 0, length);
-        }
-
-        public override void SendResponseFromFile(string filename, long offset, long length)
-        {
-            context.Response.OutputStream.Write(File.ReadAllBytes(filename), (int)offset, (int)length);
-        }
-
-        public override void FlushResponse(bool finalFlush)
-        {
         }
 
         public override void EndOfRequest()
