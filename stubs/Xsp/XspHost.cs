@@ -42,6 +42,24 @@ namespace XspHost
             this.context = context;
         }
 
+        // The file ends with the first segment holding a dot (Services/A.svc/Operation); the rest is path info.
+        public override string GetFilePath()
+        {
+            string path = context.Request.Url.AbsolutePath;
+            int end = path.IndexOf('.') < 0 ? -1 : path.IndexOf('/', path.IndexOf('.'));
+            return end < 0 ? path : path.Substring(0, end);
+        }
+
+        public override string GetPathInfo()
+        {
+            return context.Request.Url.AbsolutePath.Substring(GetFilePath().Length);
+        }
+
+        public override string GetFilePathTranslated()
+        {
+            return System.IO.Path.Combine(GetAppPathTranslated(), GetFilePath().Substring(1));
+        }
+
         public override string GetHttpVerbName()
         {
             return context.Request.HttpMethod;
