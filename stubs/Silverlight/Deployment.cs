@@ -19,5 +19,10 @@ namespace System.Windows
         {
             Work.Enqueue(new KeyValuePair<Delegate, object[]>(d, args));
         }
+
+        public void BeginInvoke(Action a)
+        {
+            BeginInvoke(a, new object[0]);
+        }
     }
 }
