@@ -39,5 +39,16 @@ namespace Visifire.Charts
         Hollow
     };
 
+    /// <summary>
+    /// Enum for designating how a data series is drawn
+    /// </summary>
+    public enum RenderAs
+    {
+        /// <summary>
+        /// Draw the series as a pie
+        /// </summary>
+        Pie
+    };
+
     #endregion Public Enums
 }
