@@ -2,14 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
-using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media;
-using System.Windows.Media.Animation;
 using ESRI.ArcGIS.Client.Geometry;
 using ESRI.ArcGIS.Client;
-using ESRI.ArcGIS.Client.Projection;
 using ESRI.ArcGIS.Client.Symbols;
 using ESRI.ArcGIS.Client.Toolkit;
 
