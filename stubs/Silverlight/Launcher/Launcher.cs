@@ -1,14 +1,18 @@
 // Launcher of the Silverlight stand-in: does the Silverlight plug-in's part for an application assembly. It
 // creates the application, raises Startup, runs what the dispatcher was given, routes an exception that escapes
-// a handler to UnhandledException, shows what the page is given to Eval, and prints RootVisual's tree.
+// a handler to UnhandledException, shows what the page is given to Eval and MessageBox, gives the user's input,
+// and prints RootVisual's tree.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Linq.Expressions;
 using System.Reflection;
 using System.Windows;
 using System.Windows.Browser;
+using System.Windows.Controls;
 
 namespace SilverlightLauncher
 {
@@ -16,10 +20,14 @@ namespace SilverlightLauncher
     {
         private static Application application;
 
-        // SilverlightLauncher.exe <application assembly> <its Application class>
+        // SilverlightLauncher.exe <application assembly> <its Application class> ["<input>" ...]
         public static void Main(string[] args)
         {
             Application app = Start(Assembly.LoadFrom(args[0]).GetType(args[1], true), Console.Out);
+            foreach (string input in args.Skip(2))
+            {
+                Input(input);
+            }
             Print(app.RootVisual, Console.Out);
             Run(new Action(app.OnExit));
         }
@@ -27,6 +35,8 @@ namespace SilverlightLauncher
         public static Application Start(Type applicationType, TextWriter page)
         {
             HtmlPage.Window.Page = code => page.WriteLine("HtmlPage.Window.Eval: " + code);
+            MessageBox.Page = text => page.WriteLine("MessageBox: " + text);
+            ChildWindow.Opened.Clear();
             application = (Application)Activator.CreateInstance(applicationType);
             Run(new Action(application.OnStartup));
             return application;
@@ -55,12 +65,32 @@ namespace SilverlightLauncher
             }
         }
 
-        // Prints each element with its type, x:Name and the values set on it (those that differ from their
-        // defaults), then the elements it holds, indented.
-        public static void Print(object element, TextWriter output, string indent = "")
+        // Gives the user's input "<x:Name> <Click|Press|Type> [values]" to the named element of the latest open
+        // child window, else of the page, as the plug-in would: "Map Click 3 4" clicks a map at map point (3, 4),
+        // "OKButton Press" presses a button, "AddPollutionATextBox Type 12" types 12 into a text box.
+        public static void Input(string input)
         {
-            List<object> children = new List<object>();
-            output.Write(indent + element.GetType().FullName);
+            string[] words = input.Split(' ');
+            object element = ChildWindow.Opened.Select(window => window.FindName(words[0])).LastOrDefault(found => found != null)
+                ?? ((FrameworkElement)application.RootVisual).FindName(words[0]);
+            MethodInfo method = element.GetType().GetMethod(words[1], BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.IgnoreCase);
+            Type[] types = method.GetParameters().Select(parameter => parameter.ParameterType).ToArray();
+            Run(Delegate.CreateDelegate(Expression.GetDelegateType(types.Concat(new[] { typeof(void) }).ToArray()), element, method),
+                types.Select((type, i) => Convert.ChangeType(words[i + 2], type, CultureInfo.InvariantCulture)).ToArray());
+        }
+
+        public static void Print(object element, TextWriter output)
+        {
+            Print(element, output, "", new HashSet<object>());
+        }
+
+        // Prints each element with its type, x:Name and the values set on it (those that differ from their
+        // defaults) and a dictionary's entries as [key], then, unless it was printed above, the elements it
+        // holds, indented.
+        private static void Print(object element, TextWriter output, string indent, HashSet<object> printed)
+        {
+            List<KeyValuePair<string, object>> children = new List<KeyValuePair<string, object>>();
+            output.Write(indent + element.GetType());
             foreach (PropertyInfo property in element.GetType().GetProperties())
             {
                 object value = property.GetValue(element, null);
@@ -72,22 +102,39 @@ namespace SilverlightLauncher
                         output.Write(" " + (property.Name == "Name" ? "x:Name" : property.Name) + "=" + Convert.ToString(value, CultureInfo.InvariantCulture));
                     }
                 }
+                else if (value is IDictionary entries)
+                {
+                    foreach (DictionaryEntry entry in entries)
+                    {
+                        if (entry.Value is string || entry.Value is ValueType)
+                        {
+                            output.Write(" [" + entry.Key + "]=" + Convert.ToString(entry.Value, CultureInfo.InvariantCulture));
+                        }
+                        else
+                        {
+                            children.Add(new KeyValuePair<string, object>("[" + entry.Key + "] ", entry.Value));
+                        }
+                    }
+                }
                 else if (value is IEnumerable items)
                 {
                     foreach (object item in items)
                     {
-                        children.Add(item);
+                        children.Add(new KeyValuePair<string, object>("", item));
                     }
                 }
                 else if (value != null)
                 {
-                    children.Add(value);
+                    children.Add(new KeyValuePair<string, object>("", value));
                 }
             }
             output.WriteLine();
-            foreach (object child in children)
+            if (printed.Add(element))
             {
-                Print(child, output, indent + "    ");
+                foreach (KeyValuePair<string, object> child in children)
+                {
+                    Print(child.Value, output, indent + "    " + child.Key, printed);
+                }
             }
         }
     }
