@@ -13,7 +13,6 @@ using ESRI.ArcGIS.Client.Symbols;
 [assembly: XmlnsDefinition("http://schemas.esri.com/arcgis/client/2009", "ESRI.ArcGIS.Client")]
 [assembly: XmlnsDefinition("http://schemas.esri.com/arcgis/client/2009", "ESRI.ArcGIS.Client.Symbols")]
 [assembly: XmlnsDefinition("http://schemas.esri.com/arcgis/client/2009", "ESRI.ArcGIS.Client.Toolkit")]
-[assembly: InternalsVisibleTo("SilverlightLauncher")]
 
 namespace ESRI.ArcGIS.Client
 {
