@@ -28,10 +28,10 @@ namespace ESRI.ArcGIS.Client.Geometry
     {
         public Envelope(double x1, double y1, double x2, double y2)
         {
-            XMin = System.Math.Min(x1, x2);
-            YMin = System.Math.Min(y1, y2);
-            XMax = System.Math.Max(x1, x2);
-            YMax = System.Math.Max(y1, y2);
+            XMin = x1;
+            YMin = y1;
+            XMax = x2;
+            YMax = y2;
         }
 
         public double XMin { get; set; }

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Markup;
 using ESRI.ArcGIS.Client.Geometry;
@@ -122,15 +121,14 @@ namespace ESRI.ArcGIS.Client
 
     public class ElementLayer : Layer
     {
-        private static readonly ConditionalWeakTable<UIElement, Envelope> envelopes = new ConditionalWeakTable<UIElement, Envelope>();
+        private static readonly Dictionary<UIElement, Envelope> envelopes = new Dictionary<UIElement, Envelope>();
 
         public List<UIElement> Children { get; } = new List<UIElement>();
 
         // Where the element stands on the map.
         public static void SetEnvelope(UIElement element, Envelope envelope)
         {
-            envelopes.Remove(element);
-            envelopes.Add(element, envelope);
+            envelopes[element] = envelope;
         }
     }
 }

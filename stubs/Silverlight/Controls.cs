@@ -54,12 +54,6 @@ namespace System.Windows
 
     public struct Point
     {
-        public Point(double x, double y)
-        {
-            X = x;
-            Y = y;
-        }
-
         public double X { get; set; }
 
         public double Y { get; set; }

@@ -1,7 +1,6 @@
-// Stand-in for Silverlight's {Binding} and {StaticResource} markup. The stand-in resolves neither: no code
-// reads a bound or looked-up value, so the member stays unset. Mono's System.Xaml passes the positional value
-// to the constructor through the property marked [ConstructorArgument]. Binding is named BindingExtension, which
-// {Binding} finds as well: Mono's System.Xaml fails on a markup extension whose name is shorter than "Extension".
+// Stand-in for Silverlight's {Binding} and {StaticResource} markup: it resolves neither, as no code reads the
+// value. Mono's System.Xaml needs [ConstructorArgument] for a positional value, and fails on a markup extension
+// named shorter than "Extension", so {Binding} finds BindingExtension.
 using System.Windows.Markup;
 
 namespace System.Windows
