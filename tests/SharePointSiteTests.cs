@@ -1,25 +1,22 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text.RegularExpressions;
-using System.Threading;
 using Xunit;
 
 namespace FrontEnd.Tests
 {
-    // A copy of the SharePoint stand-in site, pointed at the given site description and served on free
-    // ports of 127.0.0.1 as the README starts it.
-    public class SharePointSite : IDisposable
+    // A copy of the SharePoint stand-in site, pointed at the given site description and served as the
+    // README serves it.
+    public class SharePointSite : WebSite
     {
-        private readonly string root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-        private readonly Process[] servers;
-
-        public SharePointSite(string description)
+        public SharePointSite(string description) : base(Copy(description))
         {
-            string stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/SharePoint"));
+        }
+
+        private static string Copy(string description)
+        {
+            string stubs = Root + "/stubs/SharePoint", root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             foreach (string file in Directory.GetFiles(stubs + "/Site", "*", SearchOption.AllDirectories))
             {
                 string copy = root + file.Substring(stubs.Length);
@@ -29,58 +26,13 @@ namespace FrontEnd.Tests
             File.WriteAllText(root + "/site.xml", description);
             string config = root + "/Site/web.config";
             File.WriteAllText(config, File.ReadAllText(config).Replace("App_Data/site.xml", root + "/site.xml"));
-            int port = FreePort(), fastCgiPort = FreePort();
-            File.WriteAllText(root + "/nginx.conf", File.ReadAllText(stubs + "/nginx.conf")
-                .Replace("127.0.0.1:8080", "127.0.0.1:" + port).Replace("127.0.0.1:9000", "127.0.0.1:" + fastCgiPort));
-            Url = "http://127.0.0.1:" + port;
-            servers = new[]
-            {
-                Process.Start("fastcgi-mono-server4", $"/applications=/:{root}/Site /socket=tcp:127.0.0.1:{fastCgiPort}"),
-                Process.Start("nginx", $"-p {root} -c nginx.conf")
-            };
-            for (DateTime end = DateTime.Now.AddMinutes(1); !Answers(Url + "/default.aspx") && DateTime.Now < end; )
-                Thread.Sleep(500);
+            return root + "/Site";
         }
 
-        public string Url { get; }
-
-        public string Get(string path)
+        public override void Dispose()
         {
-            using (WebClient client = new WebClient())
-                return client.DownloadString(Url + path);
-        }
-
-        public void Dispose()
-        {
-            foreach (Process server in servers)
-            {
-                server.Kill();
-                server.WaitForExit();
-            }
-            Directory.Delete(root, true);
-        }
-
-        private static int FreePort()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
-        // Whether the site answers, if only with an error page (nginx answers 502 until FastCGI listens).
-        private static bool Answers(string url)
-        {
-            try
-            {
-                new WebClient().DownloadString(url);
-                return true;
-            }
-            catch (WebException e)
-            {
-                return e.Response is HttpWebResponse response && response.StatusCode != HttpStatusCode.BadGateway;
-            }
+            base.Dispose();
+            Directory.Delete(Path.GetDirectoryName(Folder), true);
         }
     }
 

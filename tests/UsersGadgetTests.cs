@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text.RegularExpressions;
-using System.Threading;
 using System.Runtime.Serialization.Json;
 using System.Text;
 using System.Xml;
@@ -15,53 +12,18 @@ using Xunit;
 
 namespace FrontEnd.Tests
 {
-    public class UsersGadgetSite : IDisposable
+    public class UsersGadgetSite : WebSite
     {
-        public readonly string Site;
-        private readonly int _port;
-        private readonly Process _server;
-
-        public UsersGadgetSite()
+        public UsersGadgetSite() : base(Root + "/007_UsersGadget/src")
         {
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "FrontEnd.slnx")))
-            {
-                root = Path.GetDirectoryName(root.TrimEnd('/'));
-            }
-            Site = Path.Combine(root, "007_UsersGadget", "src");
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            _port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            string host = Path.Combine(root, "stubs", "Xsp", "bin");
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(host, "XspHost.exe") + "\" --address 127.0.0.1 --port " + _port + " --root \"" + Site + "\"");
-            start.UseShellExecute = false;
-            start.EnvironmentVariables["MONO_PATH"] = host;
-            _server = Process.Start(start);
         }
 
         // Null data: GET; else a POST of the form (or JSON) data.
         public string Call(string path, string data = null, string type = "application/x-www-form-urlencoded")
         {
-            for (int i = 0; ; i++)
-            {
-                try
-                {
-                    WebClient client = new WebClient();
-                    client.Headers[HttpRequestHeader.ContentType] = type;
-                    string url = "http://127.0.0.1:" + _port + path;
-                    return data == null ? client.DownloadString(url) : client.UploadString(url, data);
-                }
-                catch (WebException) when (i < 100)
-                {
-                    Thread.Sleep(300);
-                }
-            }
-        }
-
-        public void Dispose()
-        {
-            _server.Kill();
+            WebClient client = new WebClient();
+            client.Headers[HttpRequestHeader.ContentType] = type;
+            return data == null ? client.DownloadString(Url + path) : client.UploadString(Url + path, data);
         }
     }
 
@@ -78,7 +40,7 @@ namespace FrontEnd.Tests
         // Each attribute of a configured provider beside name and type: a user or role and its list.
         private Dictionary<string, int> Configured(string section)
         {
-            XElement provider = XDocument.Load(Path.Combine(_site.Site, "Web.config")).Descendants(section).Single().Descendants("add").Single();
+            XElement provider = XDocument.Load(Path.Combine(_site.Folder, "Web.config")).Descendants(section).Single().Descendants("add").Single();
             return provider.Attributes().Where(a => a.Name != "name" && a.Name != "type")
                 .ToDictionary(a => a.Name.LocalName, a => a.Value.Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries).Length);
         }
