@@ -219,6 +219,7 @@ namespace CyvoFen.DatabaseUpdater
 				}
 				UpdateProgressBarValuesHandler(100, 100);
 			}
+			e.Cancel = bwSQLUpdate.CancellationPending;
 		}
 		private void bwSQLUpdate_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
@@ -457,6 +458,7 @@ namespace CyvoFen.DatabaseUpdater
 			else {
 				MessageBox.Show("Unable to execute. " + failReason, "CyvoFen Database Updater", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				btnExit.Enabled = true;
+				btnBrowse.Enabled = true;
 				return;
 			}
 		}

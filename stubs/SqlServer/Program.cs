@@ -116,7 +116,7 @@ class Session(Stream stream, string data, string version)
             return;
         }
         string catalog = Field(68) == "" ? "master" : Field(68);
-        db = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = Path.Combine(data, catalog + ".db") }.ToString());
+        db = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = Path.Combine(data, catalog + ".db"), Pooling = false }.ToString());
         db.Open();
         db.CreateFunction("serverproperty", (string name) => name.Equals("productversion", StringComparison.OrdinalIgnoreCase) ? version : null);
         Token(0xE3, () => { U8(1); BVarChar(catalog); BVarChar(""); });
