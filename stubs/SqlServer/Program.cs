@@ -109,12 +109,6 @@ class Session(Stream stream, string data, string version)
     void Login(byte[] message)
     {
         string Field(int at) => Encoding.Unicode.GetString(message, BitConverter.ToUInt16(message, at), BitConverter.ToUInt16(message, at + 2) * 2);
-        if (Field(40) == "")
-        {
-            Message(0xAA, 18452, 14, "Login failed: this server takes SQL logins only.");
-            Done(2, 0);
-            return;
-        }
         string catalog = Field(68) == "" ? "master" : Field(68);
         db = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = Path.Combine(data, catalog + ".db"), Pooling = false }.ToString());
         db.Open();
