@@ -1,0 +1,93 @@
+using System;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using CyvoFen.DatabaseUpdater;
+using Xunit;
+
+namespace FrontEnd.Tests
+{
+    public class CyvoFenDatabaseUpdaterTests
+    {
+        static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
+        static readonly string Root = Path.GetFullPath(Path.Combine(Bin, "../../../.."));
+
+        static Process Start(string file, string arguments, string folder)
+        {
+            return Process.Start(new ProcessStartInfo(file, arguments) { WorkingDirectory = folder, UseShellExecute = false, RedirectStandardOutput = true });
+        }
+
+        static string Scripts(int port, string catalog)
+        {
+            using (SqlConnection connection = new SqlConnection($"Data Source=127.0.0.1,{port};Initial Catalog={catalog};User ID=test;Password=test;Pooling=false"))
+            {
+                connection.Open();
+                using (SqlDataReader reader = new SqlCommand("SELECT Script FROM ServicePack", connection).ExecuteReader())
+                {
+                    string scripts = "";
+                    while (reader.Read())
+                    {
+                        scripts += reader.GetString(0) + " ";
+                    }
+                    return scripts.Trim();
+                }
+            }
+        }
+
+        [Theory]
+        [InlineData("Enterprise", "15.0.2000.5", "NSPortal CyvoFen", "Portal.Enterprise.sql post.sql|CyvoFen.Enterprise.sql post.sql")]
+        [InlineData("Enterprise", "8.00.2039", "NSPortal CyvoFen", "Portal.EnterpriseSQL2000.sql post.sql|CyvoFen.EnterpriseSQL2000.sql post.sql")]
+        [InlineData("Recipe", "15.0.2000.5", "Recipe.Portal Recipe.System", "Portal.Recipe.sql post.sql|CyvoFen.Recipe.sql post.sql")]
+        [InlineData("LiveScoreboard", "15.0.2000.5", "CyvoFenLive", "CyvoFen.Live_Scoreboard.sql post.sql")]
+        public void UnattendedUpdateRunsEachDatabasesScriptAndThePostScriptPastAFailedBatch(string portal, string version, string catalogs, string expected)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            string configuration = Path.GetFileName(Path.GetDirectoryName(Bin.TrimEnd('/')));
+            string standIn = Path.Combine(Root, "stubs/SqlServer/bin", configuration, "net10.0/SqlServer.dll");
+            using (Process server = Start("dotnet", $"\"{standIn}\" {port} data {version}", folder))
+            {
+                try
+                {
+                    server.StandardOutput.ReadLine();
+                    File.WriteAllText(Path.Combine(folder, "web.config"), File.ReadAllText(Path.Combine(Root, "stubs/SqlServer", portal, "web.config")).Replace(",1433;", $",{port};"));
+                    File.WriteAllText(Path.Combine(folder, "post.sql"), "INSERT INTO Missing VALUES (1)\r\nGO\r\nINSERT INTO ServicePack (Script) VALUES ('post.sql')");
+                    using (Process updater = Start("mono", $"\"{Path.Combine(Bin, "CyvoFen.DatabaseUpdater.exe")}\" /unattended /webconfig web.config /postscript post.sql", folder))
+                    {
+                        Assert.True(updater.WaitForExit(60000));
+                    }
+                    Assert.Equal(expected, string.Join("|", catalogs.Split(' ').Select(catalog => Scripts(port, catalog))));
+                }
+                finally
+                {
+                    server.Kill();
+                    Directory.Delete(folder, true);
+                }
+            }
+        }
+
+        [Fact]
+        public void HelpSwitchShowsTheHelpText()
+        {
+            using (Main main = new Main())
+            {
+                MethodInfo load = typeof(Main).GetMethod("Main_Load", BindingFlags.NonPublic | BindingFlags.Instance);
+                load.Invoke(main, new object[] { null, EventArgs.Empty });
+                typeof(Main).GetMethod("RunWithCommandArgs", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { new[] { "CyvoFen.DatabaseUpdater.exe", "/help" } });
+                using (StreamReader help = new StreamReader(typeof(Main).Assembly.GetManifestResourceStream("CyvoFen.DatabaseUpdater.Help.txt")))
+                {
+                    Assert.Equal(help.ReadToEnd(), main.Controls["txtStatus"].Text);
+                }
+                Assert.Equal("CyvoFen Database Updater Help", main.Controls["Label1"].Text);
+            }
+        }
+    }
+}
