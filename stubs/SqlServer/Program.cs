@@ -26,7 +26,6 @@ class Session(Stream stream, string data, string version)
     static readonly byte[] Collation = [9, 4, 208, 0, 52];
     MemoryStream reply = new();
     SqliteConnection db;
-    long count;
     int status;
 
     public void Run()
@@ -50,7 +49,6 @@ class Session(Stream stream, string data, string version)
                     {
                         // SQL batch (1) or transaction-manager request (14), after their ALL_HEADERS
                         int at = BitConverter.ToInt32(message, 0);
-                        count = 0;
                         status = 0;
                         if (type == 1)
                         {
@@ -60,7 +58,7 @@ class Session(Stream stream, string data, string version)
                         {
                             Transaction(BitConverter.ToUInt16(message, at));
                         }
-                        Done(status, count);
+                        Done(status, 0);
                     }
                 }
             }
@@ -78,19 +76,19 @@ class Session(Stream stream, string data, string version)
     {
         var message = new MemoryStream();
         var header = new byte[8];
+        type = 0;
         do
         {
-            type = header[0];
             if (stream.ReadAtLeast(header, 8, false) < 8)
             {
                 return null;
             }
+            type = header[0];
             var body = new byte[(header[2] << 8 | header[3]) - 8];
             stream.ReadExactly(body);
             message.Write(body);
         }
         while ((header[1] & 1) == 0);
-        type = header[0];
         return message.ToArray();
     }
 
@@ -108,8 +106,12 @@ class Session(Stream stream, string data, string version)
 
     void Login(byte[] message)
     {
-        string Field(int at) => Encoding.Unicode.GetString(message, BitConverter.ToUInt16(message, at), BitConverter.ToUInt16(message, at + 2) * 2);
-        string catalog = Field(68) == "" ? "master" : Field(68);
+        // LOGIN7 holds the database name's offset and length in characters at byte 68; any SQL login is taken.
+        string catalog = Encoding.Unicode.GetString(message, BitConverter.ToUInt16(message, 68), BitConverter.ToUInt16(message, 70) * 2);
+        if (catalog == "")
+        {
+            catalog = "master";
+        }
         db = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = Path.Combine(data, catalog + ".db"), Pooling = false }.ToString());
         db.Open();
         db.CreateFunction("serverproperty", (string name) => name.Equals("productversion", StringComparison.OrdinalIgnoreCase) ? version : null);
@@ -171,7 +173,6 @@ class Session(Stream stream, string data, string version)
                 }
             }
             while (reader.NextResult());
-            count += Math.Max(reader.RecordsAffected, 0);
         }
         catch (SqliteException e)
         {
