@@ -24,5 +24,9 @@ namespace Microsoft.SharePoint
         public string ImageUrl => (string)list.Attribute("imageUrl");
 
         public List<SPListItem> Items => list.Elements("item").Select(item => new SPListItem(item)).ToList();
+
+        public SPFolder RootFolder => new SPFolder(list);
+
+        public SPListItem GetItemById(int id) => Items.Find(item => item.ID == id);
     }
 }

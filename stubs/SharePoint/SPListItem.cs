@@ -15,5 +15,9 @@ namespace Microsoft.SharePoint
         public int ID => (int)item.Attribute("id");
 
         public string Title => (string)item.Attribute("title");
+
+        public string Name => (string)item.Attribute("name");
+
+        public SPFile File => new SPFile(item);
     }
 }

@@ -12,6 +12,7 @@ namespace SharePointStandIn
         public void Init(HttpApplication application)
         {
             application.BeginRequest += BeginRequest;
+            application.PostMapRequestHandler += PostMapRequestHandler;
         }
 
         public void Dispose()
@@ -27,6 +28,15 @@ namespace SharePointStandIn
             int webPathLength = web.Url.Length - site.Url.Length;
             if (webPathLength > 0)
                 http.RewritePath(http.Request.Path.Substring(webPathLength), null, http.Request.QueryString.ToString());
+        }
+
+        // Once the page under a web's path is found in the site's folder, the request's path is the
+        // web's again, as SharePoint keeps it (Request.Url, the form's action).
+        private static void PostMapRequestHandler(object sender, EventArgs e)
+        {
+            HttpContext http = ((HttpApplication)sender).Context;
+            SPContext context = SPContext.Current;
+            http.RewritePath(context.Web.Url.Substring(context.Site.Url.Length) + http.Request.Path, null, http.Request.QueryString.ToString());
         }
     }
 }

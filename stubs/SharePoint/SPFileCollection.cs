@@ -1,0 +1,27 @@
+// Stand-in for SharePoint's SPFileCollection: the files of a list's folder. A file added becomes a new
+// item of the list in the site description, for as long as the site runs.
+using System.Linq;
+using System.Text;
+using System.Xml.Linq;
+
+namespace Microsoft.SharePoint
+{
+    public class SPFileCollection
+    {
+        private readonly XElement list;
+
+        internal SPFileCollection(XElement list)
+        {
+            this.list = list;
+        }
+
+        public SPFile Add(string urlOfFile, byte[] file)
+        {
+            XElement item = new XElement("item",
+                new XAttribute("id", list.Elements("item").Select(other => (int)other.Attribute("id")).DefaultIfEmpty().Max() + 1),
+                new XAttribute("name", urlOfFile), Encoding.UTF8.GetString(file));
+            list.Add(item);
+            return new SPFile(item);
+        }
+    }
+}
