@@ -3,15 +3,8 @@ using System.Web.UI.WebControls;
 namespace DranoNia.CopyPaste
 {
     using System;
-    using System.Collections.Generic;
-    using System.Linq;
     using System.Web;
-    using System.Web.UI;
-    using System.Web.UI.WebControls.WebParts;
     using Microsoft.SharePoint;
-    using Microsoft.SharePoint.Administration;
-    using Microsoft.SharePoint.Utilities;
-    using Microsoft.SharePoint.Workflow;
     using Microsoft.SharePoint.WebControls;
 
     ///<summary>
