@@ -3,6 +3,7 @@
 // serves the pages under a web's path from the site's folder, as SharePoint serves every web.
 using System;
 using System.Web;
+using System.Web.UI;
 using Microsoft.SharePoint;
 
 namespace SharePointStandIn
@@ -30,13 +31,15 @@ namespace SharePointStandIn
                 http.RewritePath(http.Request.Path.Substring(webPathLength), null, http.Request.QueryString.ToString());
         }
 
-        // Once the page under a web's path is found in the site's folder, the request's path is the
-        // web's again, as SharePoint keeps it (Request.Url, the form's action).
+        // Once the page under a web's path is found in the site's folder, the page's path is the web's
+        // again, as SharePoint keeps it (Request.Url, the form's action). Other files are served from the
+        // site's folder.
         private static void PostMapRequestHandler(object sender, EventArgs e)
         {
             HttpContext http = ((HttpApplication)sender).Context;
             SPContext context = SPContext.Current;
-            http.RewritePath(context.Web.Url.Substring(context.Site.Url.Length) + http.Request.Path, null, http.Request.QueryString.ToString());
+            if (http.Handler is Page)
+                http.RewritePath(context.Web.Url.Substring(context.Site.Url.Length) + http.Request.Path, null, http.Request.QueryString.ToString());
         }
     }
 }
