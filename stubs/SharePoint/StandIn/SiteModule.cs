@@ -3,6 +3,7 @@
 // serves the pages under a web's path from the site's folder, as SharePoint serves every web.
 using System;
 using System.Web;
+using System.Web.UI;
 using Microsoft.SharePoint;
 
 namespace SharePointStandIn
@@ -12,6 +13,7 @@ namespace SharePointStandIn
         public void Init(HttpApplication application)
         {
             application.BeginRequest += BeginRequest;
+            application.PostMapRequestHandler += PostMapRequestHandler;
         }
 
         public void Dispose()
@@ -27,6 +29,17 @@ namespace SharePointStandIn
             int webPathLength = web.Url.Length - site.Url.Length;
             if (webPathLength > 0)
                 http.RewritePath(http.Request.Path.Substring(webPathLength), null, http.Request.QueryString.ToString());
+        }
+
+        // Once the page under a web's path is found in the site's folder, the page's path is the web's
+        // again, as SharePoint keeps it (Request.Url, the form's action). Other files are served from the
+        // site's folder.
+        private static void PostMapRequestHandler(object sender, EventArgs e)
+        {
+            HttpContext http = ((HttpApplication)sender).Context;
+            SPContext context = SPContext.Current;
+            if (http.Handler is Page)
+                http.RewritePath(context.Web.Url.Substring(context.Site.Url.Length) + http.Request.Path, null, http.Request.QueryString.ToString());
         }
     }
 }
