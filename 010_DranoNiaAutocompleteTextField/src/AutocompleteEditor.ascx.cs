@@ -1,10 +1,7 @@
 using System;
-using System.Web.UI;
 using System.Web.UI.WebControls;
 using Microsoft.SharePoint;
-using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.WebControls;
-using Microsoft.SharePoint.Security;
 
 namespace DranoNia.AutocompleteTextField {
     public class AutocompleteEditor : System.Web.UI.UserControl, IFieldEditor {

@@ -1,8 +1,6 @@
 using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using System.Security.Permissions;
-using Microsoft.SharePoint;
 using Microsoft.SharePoint.WebControls;
 using AjaxControlToolkit;
 

@@ -1,8 +1,4 @@
 using System.Collections.Generic;
-using System.Security.Permissions;
-using System.Web.UI;
-using System.Web.UI.WebControls;
-using System.Xml.XPath;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.WebControls;
 

@@ -24,5 +24,15 @@ namespace Microsoft.SharePoint
         public string ImageUrl => (string)list.Attribute("imageUrl");
 
         public List<SPListItem> Items => list.Elements("item").Select(item => new SPListItem(item)).ToList();
+
+        public SPFieldCollection Fields => new SPFieldCollection(list);
+
+        // A new item of the list, numbered after its last.
+        public SPListItem AddItem()
+        {
+            XElement item = new XElement("item", new XAttribute("id", Items.Select(other => other.ID).DefaultIfEmpty().Max() + 1));
+            list.Add(item);
+            return new SPListItem(item);
+        }
     }
 }

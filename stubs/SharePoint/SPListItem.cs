@@ -15,5 +15,12 @@ namespace Microsoft.SharePoint
         public int ID => (int)item.Attribute("id");
 
         public string Title => (string)item.Attribute("title");
+
+        // The item's value of the field of this internal name (an attribute of that name).
+        public object this[string fieldName]
+        {
+            get => (string)item.Attribute(fieldName);
+            set => item.SetAttributeValue(fieldName, value);
+        }
     }
 }

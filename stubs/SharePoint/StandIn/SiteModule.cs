@@ -2,6 +2,7 @@
 // address, makes the web that the request's path lies in the current web (SPContext.Current), and
 // serves the pages under a web's path from the site's folder, as SharePoint serves every web.
 using System;
+using System.Text.RegularExpressions;
 using System.Web;
 using Microsoft.SharePoint;
 
@@ -27,6 +28,11 @@ namespace SharePointStandIn
             int webPathLength = web.Url.Length - site.Url.Length;
             if (webPathLength > 0)
                 http.RewritePath(http.Request.Path.Substring(webPathLength), null, http.Request.QueryString.ToString());
+            // Any path's web services are the site's: the service, then its method as the path info; the
+            // request's path stays in RawUrl.
+            Match service = Regex.Match(http.Request.Path, "/_vti_bin/[^/]+\\.asmx", RegexOptions.IgnoreCase);
+            if (service.Success)
+                http.RewritePath(service.Value, http.Request.Path.Substring(service.Index + service.Length), http.Request.QueryString.ToString());
         }
     }
 }

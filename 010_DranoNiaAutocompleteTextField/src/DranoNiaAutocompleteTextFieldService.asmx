@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="DranoNia.AutocompleteTextField.DranoNiaAutocompleteTextFieldService, DranoNia.AutocompleteTextField" %>

@@ -1,0 +1,43 @@
+// Stand-in for SharePoint's BaseFieldControl: shows a field of the list form's item (SPContext.Current).
+// In display mode it shows the item's value; otherwise its TemplateContainer holds the rendering template
+// that DefaultTemplateName names, found among the site's control templates (_CONTROLTEMPLATES/*.ascx).
+using System.IO;
+using System.Web;
+using System.Web.UI;
+
+namespace Microsoft.SharePoint.WebControls
+{
+    public class BaseFieldControl : Control
+    {
+        public string FieldName { get; set; }
+
+        public SPControlMode ControlMode { get; set; }
+
+        public short TabIndex { get; set; }
+
+        public SPField Field => SPContext.Current.List?.Fields[FieldName];
+
+        public virtual object Value { get; set; }
+
+        protected TemplateContainer TemplateContainer { get; private set; }
+
+        protected virtual string DefaultTemplateName => null;
+
+        protected override void CreateChildControls()
+        {
+            if (ControlMode == SPControlMode.Display)
+            {
+                Controls.Add(new LiteralControl(HttpUtility.HtmlEncode(SPContext.Current.ListItem?[FieldName])));
+                return;
+            }
+            TemplateContainer = new TemplateContainer();
+            Controls.Add(TemplateContainer);
+            foreach (string file in Directory.GetFiles(HttpRuntime.AppDomainAppPath + "_CONTROLTEMPLATES", "*.ascx"))
+                if (Page.LoadControl("~/_CONTROLTEMPLATES/" + Path.GetFileName(file)).FindControl(DefaultTemplateName) is RenderingTemplate template)
+                {
+                    template.Template.InstantiateIn(TemplateContainer);
+                    return;
+                }
+        }
+    }
+}
