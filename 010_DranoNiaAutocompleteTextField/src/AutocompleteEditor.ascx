@@ -1,9 +1,7 @@
 <%@ Control Language="C#" Inherits="DranoNia.AutocompleteTextField.AutocompleteEditor, DranoNia.AutocompleteTextField" %>
-<table>
-    <tr><td>List</td><td><asp:DropDownList ID="ListDropDownList" runat="server" /></td></tr>
-    <tr><td>Interval (ms)</td><td><asp:TextBox ID="ListIntervalTextBox" runat="server" /></td></tr>
-    <tr><td>Items to display</td><td><asp:TextBox ID="ItemsToDisplayTextBox" runat="server" /></td></tr>
-    <tr><td>Minimum prefix length</td><td><asp:TextBox ID="MinimumPrefixLengthTextBox" runat="server" /></td></tr>
-    <tr><td>Enable animations</td><td><asp:CheckBox ID="EnableAnimationsCheckBox" runat="server" /></td></tr>
-    <tr><td>Delimiter characters</td><td><asp:TextBox ID="DelimiterCharactersTextBox" runat="server" /></td></tr>
-</table>
+<p>List: <asp:DropDownList ID="ListDropDownList" runat="server" /></p>
+<p>Interval (ms): <asp:TextBox ID="ListIntervalTextBox" runat="server" /></p>
+<p>Items to display: <asp:TextBox ID="ItemsToDisplayTextBox" runat="server" /></p>
+<p>Minimum prefix length: <asp:TextBox ID="MinimumPrefixLengthTextBox" runat="server" /></p>
+<p>Enable animations: <asp:CheckBox ID="EnableAnimationsCheckBox" runat="server" /></p>
+<p>Delimiter characters: <asp:TextBox ID="DelimiterCharactersTextBox" runat="server" /></p>

@@ -1,5 +1,5 @@
 using System;
-using System.Collections.Generic;
+using System.Linq;
 using System.Web;
 using System.Web.Script.Services;
 using System.Web.Services;
@@ -7,8 +7,8 @@ using Microsoft.SharePoint;
 
 namespace DranoNia.AutocompleteTextField {
     /// <summary>
-    /// Completes the field's box from the titles of a list's items; the list is the one whose site, web
-    /// and list IDs stand before _vti_bin in the request path, as AutocompleteEditor builds it.
+    /// Completes from the titles of the list whose site, web and list IDs stand before _vti_bin in the
+    /// request path, as AutocompleteEditor builds it.
     /// </summary>
     [ScriptService]
     public class DranoNiaAutocompleteTextFieldService : WebService {
@@ -17,17 +17,13 @@ namespace DranoNia.AutocompleteTextField {
         public string[] GetCompletionList(string prefixText, int count) {
             string[] sPathArray = HttpContext.Current.Request.RawUrl.Split(char.Parse("/"));
             int iServices = Array.IndexOf(sPathArray, "_vti_bin");
-            List<string> completions = new List<string>();
             using (SPSite oSite = new SPSite(new Guid(sPathArray[iServices - 3]))) {
                 using (SPWeb oWeb = oSite.OpenWeb(new Guid(sPathArray[iServices - 2]))) {
-                    foreach (SPListItem oItem in oWeb.Lists[new Guid(sPathArray[iServices - 1])].Items) {
-                        if (completions.Count < count && oItem.Title.StartsWith(prefixText, StringComparison.CurrentCultureIgnoreCase)) {
-                            completions.Add(oItem.Title);
-                        }
-                    }
+                    SPList oList = oWeb.Lists[new Guid(sPathArray[iServices - 1])];
+                    return oList.Items.Select(oItem => oItem.Title)
+                        .Where(sTitle => sTitle.StartsWith(prefixText, StringComparison.CurrentCultureIgnoreCase)).Take(count).ToArray();
                 }
             }
-            return completions.ToArray();
         }
     }
 }

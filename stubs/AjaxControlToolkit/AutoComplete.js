@@ -1,11 +1,9 @@
-// Stand-in for the AjaxControlToolkit's AutoCompleteExtender in the browser: once the part of the text
-// box's text after its last delimiter is minimumPrefixLength long, it waits completionInterval ms, asks
-// the service method (a script service, in JSON) for at most completionSetCount completions of that
-// part and lists them under the box; choosing one puts it in place of the part.
+// Stand-in for the AjaxControlToolkit's AutoCompleteExtender in the browser: lists the script service's
+// completions of the text after the box's last delimiter; one chosen replaces that text.
 function AutoCompleteExtender(settings) {
     var box = document.getElementById(settings.target), list = document.createElement('ul'), timer;
     list.id = settings.id + '_completionListElem';
-    list.style.cssText = 'position:absolute;display:none;margin:0;padding:0;list-style:none;background:#fff;border:1px solid #888;cursor:default';
+    list.style.cssText = 'position:absolute;display:none;background:#fff;border:1px solid';
     box.parentNode.insertBefore(list, box.nextSibling);
     box.setAttribute('autocomplete', 'off');
     box.addEventListener('blur', function () { list.style.display = 'none'; });
@@ -24,10 +22,9 @@ function AutoCompleteExtender(settings) {
                 var completions = JSON.parse(request.responseText).d;
                 list.innerHTML = '';
                 completions.forEach(function (completion) {
-                    var entry = document.createElement('li');
+                    var entry = list.appendChild(document.createElement('li'));
                     entry.textContent = completion;
                     entry.addEventListener('mousedown', function () { box.value = text.substring(0, start) + completion; });
-                    list.appendChild(entry);
                 });
                 list.style.display = completions.length ? 'block' : 'none';
             };

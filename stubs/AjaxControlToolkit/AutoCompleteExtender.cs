@@ -1,6 +1,6 @@
-// Stand-in for the AjaxControlToolkit's AutoCompleteExtender: gives the text box that TargetControlID
-// names a list of completions, which the browser script AutoComplete.js asks ServicePath's
-// ServiceMethod for as the user types. BehaviorID and Animations are carried to the page, not animated.
+// Stand-in for the AjaxControlToolkit's AutoCompleteExtender: hands its settings to its browser script
+// (AutoComplete.js); BehaviorID and Animations are carried, not animated.
+using System;
 using System.IO;
 using System.Web.Script.Serialization;
 using System.Web.UI;
@@ -27,20 +27,19 @@ namespace AjaxControlToolkit
 
         public string Animations { get; set; }
 
-        protected override void OnPreRender(System.EventArgs e)
+        protected override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
-            using (StreamReader script = new StreamReader(typeof(AutoCompleteExtender).Assembly.GetManifestResourceStream("AutoComplete.js")))
-                Page.ClientScript.RegisterClientScriptBlock(typeof(AutoCompleteExtender), "AutoComplete", script.ReadToEnd(), true);
-            var settings = new
+            using (StreamReader script = new StreamReader(GetType().Assembly.GetManifestResourceStream("AutoComplete.js")))
+                Page.ClientScript.RegisterClientScriptBlock(GetType(), "AutoComplete", script.ReadToEnd(), true);
+            string settings = new JavaScriptSerializer().Serialize(new
             {
                 id = BehaviorID ?? ClientID, target = NamingContainer.FindControl(TargetControlID).ClientID,
                 servicePath = ServicePath, serviceMethod = ServiceMethod, completionInterval = CompletionInterval,
                 completionSetCount = CompletionSetCount, minimumPrefixLength = MinimumPrefixLength,
                 delimiterCharacters = DelimiterCharacters ?? "", animations = Animations
-            };
-            Page.ClientScript.RegisterStartupScript(typeof(AutoCompleteExtender), ClientID,
-                "AutoCompleteExtender(" + new JavaScriptSerializer().Serialize(settings) + ");", true);
+            });
+            Page.ClientScript.RegisterStartupScript(GetType(), ClientID, "AutoCompleteExtender(" + settings + ");", true);
         }
     }
 }

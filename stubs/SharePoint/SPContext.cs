@@ -22,7 +22,7 @@ namespace Microsoft.SharePoint
         // The list of a list's page: the list of the current web that the page's List query value names.
         public SPList List => HttpContext.Current.Request.QueryString["List"] is string id ? Web.Lists[new Guid(id)] : null;
 
-        // The item of a list item's page: the item of that list that the page's ID query value names.
+        // The item of that list that the page's ID query value names.
         public SPListItem ListItem => List?.Items.Find(item => item.ID.ToString() == HttpContext.Current.Request.QueryString["ID"]);
     }
 }

@@ -1,6 +1,6 @@
-// Stand-in for SharePoint's SPField: a field of a list of the site description, a field element of the
-// list (its internal name, type and title) with a property element for each custom property (its name,
-// .NET type and value). A field object works on a copy of the element: Update writes the copy back.
+// Stand-in for SharePoint's SPField: a field element of a list of the site description (internal name,
+// type, title), with a property element (name, .NET type, value) per custom property. The object works
+// on a copy of the element; Update writes the copy back.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -21,8 +21,7 @@ namespace Microsoft.SharePoint
             schema = new XElement(fields.Element(fieldName));
         }
 
-        // A new field, for the list once it is added to its fields; its internal name is its display name
-        // with the characters that a name cannot hold encoded.
+        // A new field, named after its display name.
         public SPField(SPFieldCollection fields, string typeName, string displayName)
         {
             this.fields = fields;
@@ -36,7 +35,7 @@ namespace Microsoft.SharePoint
 
         public string TypeAsString => (string)schema.Attribute("type");
 
-        // The site's fields are all of the parts' field types, whose classes give their controls.
+        // Given by the parts' field types.
         public virtual BaseFieldControl FieldRenderingControl => null;
 
         public object GetCustomProperty(string propertyName)
@@ -51,7 +50,7 @@ namespace Microsoft.SharePoint
             Property(propertyName)?.Remove();
             if (propertyValue != null)
                 schema.Add(new XElement("property", new XAttribute("name", propertyName),
-                    new XAttribute("type", propertyValue.GetType().FullName), Convert.ToString(propertyValue, CultureInfo.InvariantCulture)));
+                    new XAttribute("type", propertyValue.GetType()), Convert.ToString(propertyValue, CultureInfo.InvariantCulture)));
         }
 
         public virtual void OnAdded(SPAddFieldOptions op)

@@ -1,5 +1,5 @@
 // Stand-in for SharePoint's SPFieldCollection: the fields of a list of the site description, each an
-// object of the class that its field type's definition names (SharePointStandIn.FieldTypes).
+// object of its field type's class.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -22,7 +22,7 @@ namespace Microsoft.SharePoint
         public SPField this[string internalName] => Element(internalName) is XElement field
             ? (SPField)Activator.CreateInstance(FieldTypes.Class((string)field.Attribute("type")), this, internalName) : null;
 
-        // Adds the field to the list, then lets the list's object for it (a new one) finish the adding.
+        // The list's new object for the field finishes the adding.
         public string Add(SPField field)
         {
             list.Add(new XElement(field.schema));

@@ -27,7 +27,6 @@ namespace Microsoft.SharePoint
 
         public SPFieldCollection Fields => new SPFieldCollection(list);
 
-        // A new item of the list, numbered after its last.
         public SPListItem AddItem()
         {
             XElement item = new XElement("item", new XAttribute("id", Items.Select(other => other.ID).DefaultIfEmpty().Max() + 1));

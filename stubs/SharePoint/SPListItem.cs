@@ -16,7 +16,7 @@ namespace Microsoft.SharePoint
 
         public string Title => (string)item.Attribute("title");
 
-        // The item's value of the field of this internal name (an attribute of that name).
+        // The value of the field of this internal name: the attribute of that name.
         public object this[string fieldName]
         {
             get => (string)item.Attribute(fieldName);

@@ -1,7 +1,6 @@
 // Does SharePoint's part for a field's settings on the stand-in site (_layouts/fldedit.aspx?List={list
-// id}&Field={internal name}, or &Type={field type} for a new field named on the page): loads the field
-// type's editor control (FieldEditorUserControl), initialises it with the field, and on save lets it save
-// its settings to the field, then adds the new field to the list or updates the existing one.
+// id}&Field={internal name}, or &Type={type} for a new field): the type's FieldEditorUserControl, given
+// the field; saving lets it save to the field, then adds the new field or updates the existing one.
 using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -32,12 +31,10 @@ namespace SharePointStandIn
         protected void SaveClick(object sender, EventArgs e)
         {
             SPList list = SPContext.Current.List;
+            string type = Request.QueryString["Type"];
             bool isNewField = field == null;
             if (isNewField)
-            {
-                string type = Request.QueryString["Type"];
                 field = (SPField)Activator.CreateInstance(FieldTypes.Class(type), list.Fields, type, FieldTitle.Text);
-            }
             editor.OnSaveChange(field, isNewField);
             if (isNewField)
                 list.Fields.Add(field);

@@ -1,7 +1,6 @@
-// Does SharePoint's part for a list's item forms on the stand-in site (_layouts/listform.aspx?List={list
-// id}&ID={item id}&Mode={New, Edit or Display}): places each field's FieldRenderingControl in the form's
-// mode, gives the controls of an edit form the item's values, and on save writes their values to the
-// item, or to a new item of the list for a new form, then shows the item's display form.
+// Does SharePoint's part for a list item's form on the stand-in site (_layouts/listform.aspx?List={list
+// id}&ID={item id}&Mode=New, Edit or Display): each field's FieldRenderingControl in the mode, with the
+// item's values in Edit; saving writes their values to the item (a new one for New).
 using System;
 using System.Collections.Generic;
 using System.Web;

@@ -28,8 +28,7 @@ namespace SharePointStandIn
             int webPathLength = web.Url.Length - site.Url.Length;
             if (webPathLength > 0)
                 http.RewritePath(http.Request.Path.Substring(webPathLength), null, http.Request.QueryString.ToString());
-            // Any path's web services are the site's: the service, then its method as the path info; the
-            // request's path stays in RawUrl.
+            // Any path's _vti_bin services are the site's; RawUrl keeps the path.
             Match service = Regex.Match(http.Request.Path, "/_vti_bin/[^/]+\\.asmx", RegexOptions.IgnoreCase);
             if (service.Success)
                 http.RewritePath(service.Value, http.Request.Path.Substring(service.Index + service.Length), http.Request.QueryString.ToString());

@@ -1,6 +1,5 @@
-// Stand-in for SharePoint's BaseFieldControl: shows a field of the list form's item (SPContext.Current).
-// In display mode it shows the item's value; otherwise its TemplateContainer holds the rendering template
-// that DefaultTemplateName names, found among the site's control templates (_CONTROLTEMPLATES/*.ascx).
+// Stand-in for SharePoint's BaseFieldControl: shows a field of the form's item (SPContext), in display mode
+// its value, else the rendering template that DefaultTemplateName names among _CONTROLTEMPLATES/*.ascx.
 using System.IO;
 using System.Web;
 using System.Web.UI;
@@ -30,8 +29,7 @@ namespace Microsoft.SharePoint.WebControls
                 Controls.Add(new LiteralControl(HttpUtility.HtmlEncode(SPContext.Current.ListItem?[FieldName])));
                 return;
             }
-            TemplateContainer = new TemplateContainer();
-            Controls.Add(TemplateContainer);
+            Controls.Add(TemplateContainer = new TemplateContainer());
             foreach (string file in Directory.GetFiles(HttpRuntime.AppDomainAppPath + "_CONTROLTEMPLATES", "*.ascx"))
                 if (Page.LoadControl("~/_CONTROLTEMPLATES/" + Path.GetFileName(file)).FindControl(DefaultTemplateName) is RenderingTemplate template)
                 {

@@ -1,12 +1,11 @@
-// Stand-in for SharePoint's IFieldEditor: the editor control of a field type's settings, which the
-// field settings page (SharePointStandIn.FieldSettingsPage) initialises with the field and saves from.
+// Stand-in for SharePoint's IFieldEditor: a field type's settings control (SharePointStandIn.FieldSettingsPage).
 namespace Microsoft.SharePoint.WebControls
 {
     public interface IFieldEditor
     {
         bool DisplayAsNewSection { get; }
 
-        // The field, or null for a new field.
+        // Null for a new field.
         void InitializeWithField(SPField field);
 
         void OnSaveChange(SPField field, bool isNewField);

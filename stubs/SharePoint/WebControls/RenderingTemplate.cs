@@ -1,5 +1,5 @@
-// Stand-in for SharePoint's RenderingTemplate: a named template of a control template (.ascx) file of the
-// site, that a field control (BaseFieldControl) instantiates in its TemplateContainer.
+// Stand-in for SharePoint's RenderingTemplate: a named template of the site's control templates, for
+// field controls (BaseFieldControl).
 using System.Web.UI;
 
 namespace Microsoft.SharePoint.WebControls

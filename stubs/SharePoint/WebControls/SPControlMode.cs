@@ -1,4 +1,4 @@
-// Stand-in for SharePoint's SPControlMode: the mode of a list form and of the field controls on it.
+// Stand-in for SharePoint's SPControlMode: the mode of a list form and its field controls.
 namespace Microsoft.SharePoint.WebControls
 {
     public enum SPControlMode

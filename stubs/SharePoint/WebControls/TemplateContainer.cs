@@ -1,5 +1,4 @@
-// Stand-in for SharePoint's TemplateContainer: holds the controls of a field control's rendering
-// template, under their own IDs.
+// Stand-in for SharePoint's TemplateContainer: holds a field control's rendering template.
 using System.Web.UI;
 
 namespace Microsoft.SharePoint.WebControls

@@ -1,10 +1,8 @@
 <%@ Page Language="C#" Inherits="SharePointStandIn.FieldSettingsPage, Microsoft.SharePoint" %>
 <!DOCTYPE html>
-<%-- A field's settings page on the stand-in site, doing SharePoint's part (SharePointStandIn.FieldSettingsPage). --%>
+<%-- Does SharePoint's part: SharePointStandIn.FieldSettingsPage. --%>
 <html>
-<head>
-    <title>Field settings</title>
-</head>
+<head><title>Field settings</title></head>
 <body>
     <form runat="server">
         <p><asp:TextBox ID="FieldTitle" runat="server" /></p>

@@ -1,10 +1,8 @@
 <%@ Page Language="C#" Inherits="SharePointStandIn.ListFormPage, Microsoft.SharePoint" %>
 <!DOCTYPE html>
-<%-- A list item's form on the stand-in site, doing SharePoint's part (SharePointStandIn.ListFormPage). --%>
+<%-- Does SharePoint's part: SharePointStandIn.ListFormPage. --%>
 <html>
-<head>
-    <title>List form</title>
-</head>
+<head><title>List form</title></head>
 <body>
     <form runat="server">
         <asp:PlaceHolder ID="FieldControls" runat="server" />
