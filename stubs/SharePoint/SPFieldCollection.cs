@@ -18,7 +18,6 @@ namespace Microsoft.SharePoint
             this.list = list;
         }
 
-        // The field of this internal name, or null.
         public SPField this[string internalName] => Element(internalName) is XElement field
             ? (SPField)Activator.CreateInstance(FieldTypes.Class((string)field.Attribute("type")), this, internalName) : null;
 
