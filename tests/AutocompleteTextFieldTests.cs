@@ -12,6 +12,8 @@ namespace FrontEnd.Tests
 
         private static string Service(string site, int list) => $"{site}/{Id(1)}/{Id(2)}/{Id(list)}/_vti_bin/DranoNiaAutocompleteTextFieldService.asmx";
 
+        private static string P(string name, string type, object value) => $"<property name='{name}' type='System.{type}'>{value}</property>";
+
         private static string Town(string properties) => $"<field name='Town' type='AutocompleteTextField' title='Town'>{properties}</field>";
 
         public class Site : SharePointSite
@@ -20,14 +22,12 @@ namespace FrontEnd.Tests
               <web url='/' id='{Id(2)}' title='Home'>
                 <list id='{Id(4)}' title='Towns'><item id='1' title='Amsterdam'/><item id='2' title='Antwerp'/><item id='3' title='Athens'/><item id='4' title='Berlin'/></list>
                 <list id='{Id(5)}' title='Hidden Styles' hidden='true'/>
-                <list id='{Id(6)}' title='Contacts'>{Town($@"<property name='LookUpList' type='System.String'>{Service("http://x", 4)}</property>
-                  <property name='ListInterval' type='System.Int32'>250</property><property name='ItemsToDisplay' type='System.Int32'>2</property>
-                  <property name='MinimumPrefixLength' type='System.Int32'>3</property><property name='EnableAnimations' type='System.Boolean'>True</property>
-                  <property name='DelimiterCharacters' type='System.String'>;</property>")}<item id='1' title='Ann' Town='Berlin'/></list>
+                <list id='{Id(6)}' title='Contacts'>{Town(P("LookUpList", "String", Service("http://x", 4)) + P("ListInterval", "Int32", 250) + P("ItemsToDisplay", "Int32", 2)
+                  + P("MinimumPrefixLength", "Int32", 3) + P("EnableAnimations", "Boolean", true) + P("DelimiterCharacters", "String", ";"))}<item id='1' title='Ann' Town='Berlin'/></list>
                 <list id='{Id(7)}' title='Notes'/>
               </web>
               <web url='/team' id='{Id(3)}' title='Team'>
-                <list id='{Id(8)}' title='Tasks'>{Town($"<property name='LookUpList' type='System.String'>{Service("http://x", 4)}</property>")}</list>
+                <list id='{Id(8)}' title='Tasks'>{Town(P("LookUpList", "String", Service("http://x", 4)))}</list>
               </web>
             </site>")
             {
@@ -41,21 +41,26 @@ namespace FrontEnd.Tests
             this.site = site;
         }
 
-        // The page after its redirect from saving these values.
-        private string Save(string path, string interval, string delimiters)
+        // The page after saving's redirect.
+        private string Save(string path, NameValueCollection form)
         {
-            NameValueCollection form = new NameValueCollection
-            {
-                ["FieldTitle"] = "Home Town", ["Save"] = "Save", ["Editor$ListDropDownList"] = Service(site.Url, 4),
-                ["Editor$ListIntervalTextBox"] = interval, ["Editor$ItemsToDisplayTextBox"] = "5",
-                ["Editor$MinimumPrefixLengthTextBox"] = "2", ["Editor$DelimiterCharactersTextBox"] = delimiters
-            };
-            if (path.Contains("&Field="))
-                form.Remove("FieldTitle");
+            form["Save"] = "Save";
             foreach (Match hidden in Regex.Matches(site.Get(path), "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
                 form[hidden.Groups[1].Value] = hidden.Groups[2].Value;
             using (WebClient client = new WebClient())
                 return Encoding.UTF8.GetString(client.UploadValues(site.Url + path, form));
+        }
+
+        private string Save(string path, string interval, string delimiters)
+        {
+            NameValueCollection form = new NameValueCollection
+            {
+                ["Editor$ListDropDownList"] = Service(site.Url, 4), ["Editor$ListIntervalTextBox"] = interval,
+                ["Editor$ItemsToDisplayTextBox"] = "5", ["Editor$MinimumPrefixLengthTextBox"] = "2", ["Editor$DelimiterCharactersTextBox"] = delimiters
+            };
+            if (path.Contains("&Type="))
+                form["FieldTitle"] = "Home Town";
+            return Save(path, form);
         }
 
         [Fact]
@@ -72,7 +77,7 @@ namespace FrontEnd.Tests
         }
 
         [Fact]
-        public void SavedSettingsOfANewAndOfAnExistingFieldAreReadBackThroughTheField()
+        public void SettingsSavedForANewAndAnExistingFieldAreReadBack()
         {
             string page = Save($"/_layouts/fldedit.aspx?List={Id(7)}&Type=AutocompleteTextField", "400", ",");
             Assert.Contains($"<option selected=\"selected\" value=\"{Service(site.Url, 4)}\">Towns</option>", page);
@@ -91,17 +96,18 @@ namespace FrontEnd.Tests
         }
 
         [Fact]
-        public void TheEditFormHoldsTheBoxWithTheFieldsSettingsTheDisplayFormNot()
+        public void TheEditFormHoldsTheBoxWithTheFieldsSettingsAndSavesItsValue()
         {
-            string page = site.Get($"/_layouts/listform.aspx?List={Id(6)}&ID=1&Mode=Edit");
-            Assert.Matches("<input type=\"text\" value=\"Berlin\" maxlength=\"255\" name=\"\\w+\\$TextBox1\"", page);
+            string path = $"/_layouts/listform.aspx?List={Id(6)}&ID=1&Mode=Edit", page = site.Get(path);
+            Match box = Regex.Match(page, "<input type=\"text\" value=\"Berlin\" maxlength=\"255\" name=\"(\\w+\\$TextBox1)\"");
+            Assert.True(box.Success);
             Assert.Contains("AutoCompleteExtender({\"id\":\"Town\",", page);
             Assert.Contains($"\"servicePath\":\"{Service("http://x", 4)}\","
                 + "\"serviceMethod\":\"GetCompletionList\",\"completionInterval\":250,\"completionSetCount\":2,\"minimumPrefixLength\":3,"
                 + "\"delimiterCharacters\":\";\",\"animations\":\"\\u003cOnShow\\u003e", page);
             Assert.Contains("$find(\\u0027Town\\u0027)._height", page);
-            page = site.Get($"/_layouts/listform.aspx?List={Id(6)}&ID=1&Mode=Display");
-            Assert.Contains("Berlin", page);
+            page = Save(path, new NameValueCollection { [box.Groups[1].Value] = "Athens" });
+            Assert.Contains("Athens", page);
             Assert.DoesNotContain("TextBox1", page);
             Assert.DoesNotContain("AutoCompleteExtender(", page);
         }

@@ -1,6 +1,5 @@
-// Stand-in for SharePoint's SPField: a field element of a list of the site description (internal name,
-// type, title), with a property element (name, .NET type, value) per custom property. The object works
-// on a copy of the element; Update writes the copy back.
+// Stand-in for SharePoint's SPField: a copy of a field element of a list of the site description, with its
+// custom properties (name, .NET type, value); Update writes it back.
 using System;
 using System.Globalization;
 using System.Linq;

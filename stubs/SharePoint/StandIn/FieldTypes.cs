@@ -1,5 +1,4 @@
-// Does SharePoint's part for field types on the stand-in site: gives a type's settings from the field
-// type definitions that the parts deploy to the site's XML folder (fldtypes*.xml).
+// Does SharePoint's part for field types on the stand-in site: their definitions, deployed to XML/fldtypes*.xml.
 using System;
 using System.IO;
 using System.Linq;

@@ -22,6 +22,13 @@ namespace Microsoft.SharePoint.WebControls
 
         protected virtual string DefaultTemplateName => null;
 
+        // In time for the posted values.
+        protected override void OnLoad(System.EventArgs e)
+        {
+            EnsureChildControls();
+            base.OnLoad(e);
+        }
+
         protected override void CreateChildControls()
         {
             if (ControlMode == SPControlMode.Display)
