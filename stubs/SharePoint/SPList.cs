@@ -28,5 +28,14 @@ namespace Microsoft.SharePoint
         public SPFolder RootFolder => new SPFolder(list);
 
         public SPListItem GetItemById(int id) => Items.Find(item => item.ID == id);
+
+        public SPFieldCollection Fields => new SPFieldCollection(list);
+
+        public SPListItem AddItem()
+        {
+            XElement item = new XElement("item", new XAttribute("id", Items.Select(other => other.ID).DefaultIfEmpty().Max() + 1));
+            list.Add(item);
+            return new SPListItem(item);
+        }
     }
 }

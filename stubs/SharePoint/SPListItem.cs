@@ -19,5 +19,12 @@ namespace Microsoft.SharePoint
         public string Name => (string)item.Attribute("name");
 
         public SPFile File => new SPFile(item);
+
+        // The value of the field of this internal name: the attribute of that name.
+        public object this[string fieldName]
+        {
+            get => (string)item.Attribute(fieldName);
+            set => item.SetAttributeValue(fieldName, value);
+        }
     }
 }

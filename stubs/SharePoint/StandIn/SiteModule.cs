@@ -2,6 +2,7 @@
 // address, makes the web that the request's path lies in the current web (SPContext.Current), and
 // serves the pages under a web's path from the site's folder, as SharePoint serves every web.
 using System;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.UI;
 using Microsoft.SharePoint;
@@ -29,6 +30,10 @@ namespace SharePointStandIn
             int webPathLength = web.Url.Length - site.Url.Length;
             if (webPathLength > 0)
                 http.RewritePath(http.Request.Path.Substring(webPathLength), null, http.Request.QueryString.ToString());
+            // Any path's _vti_bin services are the site's; RawUrl keeps the path.
+            Match service = Regex.Match(http.Request.Path, "/_vti_bin/[^/]+\\.asmx", RegexOptions.IgnoreCase);
+            if (service.Success)
+                http.RewritePath(service.Value, http.Request.Path.Substring(service.Index + service.Length), http.Request.QueryString.ToString());
         }
 
         // Once the page under a web's path is found in the site's folder, the page's path is the web's
