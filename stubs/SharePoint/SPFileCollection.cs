@@ -1,6 +1,5 @@
 // Stand-in for SharePoint's SPFileCollection: the files of a list's folder. A file added becomes a new
 // item of the list in the site description, for as long as the site runs.
-using System.Linq;
 using System.Text;
 using System.Xml.Linq;
 
@@ -17,10 +16,8 @@ namespace Microsoft.SharePoint
 
         public SPFile Add(string urlOfFile, byte[] file)
         {
-            XElement item = new XElement("item",
-                new XAttribute("id", list.Elements("item").Select(other => (int)other.Attribute("id")).DefaultIfEmpty().Max() + 1),
-                new XAttribute("name", urlOfFile), Encoding.UTF8.GetString(file));
-            list.Add(item);
+            XElement item = SPList.NewItem(list);
+            item.Add(new XAttribute("name", urlOfFile), Encoding.UTF8.GetString(file));
             return new SPFile(item);
         }
     }

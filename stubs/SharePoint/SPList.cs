@@ -31,11 +31,14 @@ namespace Microsoft.SharePoint
 
         public SPFieldCollection Fields => new SPFieldCollection(list);
 
-        public SPListItem AddItem()
+        public SPListItem AddItem() => new SPListItem(NewItem(list));
+
+        // A new item of the list, numbered after the highest of its items.
+        internal static XElement NewItem(XElement list)
         {
-            XElement item = new XElement("item", new XAttribute("id", Items.Select(other => other.ID).DefaultIfEmpty().Max() + 1));
+            XElement item = new XElement("item", new XAttribute("id", list.Elements("item").Select(other => (int)other.Attribute("id")).DefaultIfEmpty().Max() + 1));
             list.Add(item);
-            return new SPListItem(item);
+            return item;
         }
     }
 }
