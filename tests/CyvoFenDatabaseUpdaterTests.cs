@@ -3,8 +3,6 @@ using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using CyvoFen.DatabaseUpdater;
 using Xunit;
@@ -14,7 +12,6 @@ namespace FrontEnd.Tests
     public class CyvoFenDatabaseUpdaterTests
     {
         static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
-        static readonly string Root = Path.GetFullPath(Path.Combine(Bin, "../../../.."));
 
         static Process Start(string file, string arguments, string folder)
         {
@@ -47,18 +44,15 @@ namespace FrontEnd.Tests
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             Directory.CreateDirectory(folder);
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            int port = WebSite.FreePort();
             string configuration = Path.GetFileName(Path.GetDirectoryName(Bin.TrimEnd('/')));
-            string standIn = Path.Combine(Root, "stubs/SqlServer/bin", configuration, "net10.0/SqlServer.dll");
+            string standIn = Path.Combine(WebSite.Root, "stubs/SqlServer/bin", configuration, "net10.0/SqlServer.dll");
             using (Process server = Start("dotnet", $"\"{standIn}\" {port} data {version}", folder))
             {
                 try
                 {
                     server.StandardOutput.ReadLine();
-                    File.WriteAllText(Path.Combine(folder, "web.config"), File.ReadAllText(Path.Combine(Root, "stubs/SqlServer", portal, "web.config")).Replace(",1433;", $",{port};"));
+                    File.WriteAllText(Path.Combine(folder, "web.config"), File.ReadAllText(Path.Combine(WebSite.Root, "stubs/SqlServer", portal, "web.config")).Replace(",1433;", $",{port};"));
                     File.WriteAllText(Path.Combine(folder, "post.sql"), "INSERT INTO Missing VALUES (1)\r\nGO\r\nINSERT INTO ServicePack (Script) VALUES ('post.sql')");
                     using (Process updater = Start("mono", $"\"{Path.Combine(Bin, "CyvoFen.DatabaseUpdater.exe")}\" /unattended /webconfig web.config /postscript post.sql", folder))
                     {

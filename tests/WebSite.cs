@@ -54,7 +54,7 @@ namespace FrontEnd.Tests
             Directory.Delete(temp, true);
         }
 
-        private static int FreePort()
+        public static int FreePort()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
