@@ -20,7 +20,7 @@ namespace FrontEnd.Tests
         {
             public Site() : base($@"<site id='{Id(1)}'>
               <web url='/' id='{Id(2)}' title='Home'>
-                <list id='{Id(4)}' title='Towns'><item id='1' title='Amsterdam'/><item id='2' title='Antwerp'/><item id='3' title='Athens'/><item id='4' title='Berlin'/></list>
+                <list id='{Id(4)}' title='Towns'><item id='1' title='Amsterdam'/><item id='2' title='Antwerp'/><item id='3' title='Athens'/><item id='4' name='a.txt'/><item id='5' title='Berlin'/></list>
                 <list id='{Id(5)}' title='Hidden Styles' hidden='true'/>
                 <list id='{Id(6)}' title='Contacts'>{Town(P("LookUpList", "String", Service("http://x", 4)) + P("ListInterval", "Int32", 250) + P("ItemsToDisplay", "Int32", 2)
                   + P("MinimumPrefixLength", "Int32", 3) + P("EnableAnimations", "Boolean", true) + P("DelimiterCharacters", "String", ";"))}<item id='1' title='Ann' Town='Berlin'/></list>

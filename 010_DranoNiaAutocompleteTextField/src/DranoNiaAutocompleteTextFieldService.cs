@@ -21,7 +21,7 @@ namespace DranoNia.AutocompleteTextField {
                 using (SPWeb oWeb = oSite.OpenWeb(new Guid(sPathArray[iServices - 2]))) {
                     SPList oList = oWeb.Lists[new Guid(sPathArray[iServices - 1])];
                     return oList.Items.Select(oItem => oItem.Title)
-                        .Where(sTitle => sTitle.StartsWith(prefixText, StringComparison.CurrentCultureIgnoreCase)).Take(count).ToArray();
+                        .Where(sTitle => sTitle != null && sTitle.StartsWith(prefixText, StringComparison.CurrentCultureIgnoreCase)).Take(count).ToArray();
                 }
             }
         }
