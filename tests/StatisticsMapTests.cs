@@ -70,6 +70,16 @@ namespace FrontEnd.Tests
         }
 
         [Fact]
+        public void AClickOnAnOpenInfoWindowClosesIt()
+        {
+            AddPoint("3 4", "1", "2", "3");
+            InfoWindow window = LatestInfoWindow;
+            Assert.True(window.IsOpen);
+            Launcher.Input("InfoWindow Click");
+            Assert.False(window.IsOpen);
+        }
+
+        [Fact]
         public void StatisticsPutsOnePieChartPerPointOnOneLayerEachPress()
         {
             AddPoint("3 4", "1.5", "2", "3");

@@ -14,6 +14,13 @@ namespace System.Windows
         public event MouseButtonEventHandler MouseLeftButtonUp;
 
         public event MouseEventHandler MouseMove;
+
+        // A click on the element, as the launcher gives it.
+        internal void Click()
+        {
+            MouseLeftButtonDown?.Invoke(this, new MouseButtonEventArgs());
+            MouseLeftButtonUp?.Invoke(this, new MouseButtonEventArgs());
+        }
     }
 
     public enum Visibility
@@ -164,7 +171,7 @@ namespace System.Windows.Controls
 
     public class Button : ContentControl
     {
-        public event RoutedEventHandler Click;
+        public new event RoutedEventHandler Click;
 
         // A press of the button, as the launcher gives it.
         internal void Press()

@@ -66,17 +66,28 @@ namespace SilverlightLauncher
         }
 
         // Gives the user's input "<x:Name> <Click|Press|Type> [values]" to the named element of the latest open
-        // child window, else of the page, as the plug-in would: "Map Click 3 4" clicks a map at map point (3, 4),
-        // "OKButton Press" presses a button, "AddPollutionATextBox Type 12" types 12 into a text box.
+        // child window, else of the page, else to the latest open element of the page whose type has that name,
+        // as the plug-in would: "Map Click 3 4" clicks a map at map point (3, 4), "InfoWindow Click" clicks an
+        // info window, "OKButton Press" presses a button, "AddPollutionATextBox Type 12" types 12 into a text box.
         public static void Input(string input)
         {
             string[] words = input.Split(' ');
             object element = ChildWindow.Opened.Select(window => window.FindName(words[0])).LastOrDefault(found => found != null)
-                ?? ((FrameworkElement)application.RootVisual).FindName(words[0]);
-            MethodInfo method = element.GetType().GetMethod(words[1], BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.IgnoreCase);
+                ?? ((FrameworkElement)application.RootVisual).FindName(words[0])
+                ?? Elements(application.RootVisual).LastOrDefault(found => found.GetType().Name == words[0]
+                    && !Equals(found.GetType().GetProperty("IsOpen")?.GetValue(found, null), false));
+            MethodInfo method = element.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic)
+                .First(m => string.Equals(m.Name, words[1], StringComparison.OrdinalIgnoreCase) && m.GetParameters().Length == words.Length - 2);
             Type[] types = method.GetParameters().Select(parameter => parameter.ParameterType).ToArray();
             Run(Delegate.CreateDelegate(Expression.GetDelegateType(types.Concat(new[] { typeof(void) }).ToArray()), element, method),
                 types.Select((type, i) => Convert.ChangeType(words[i + 2], type, CultureInfo.InvariantCulture)).ToArray());
+        }
+
+        // The element and those it holds, in the page's order.
+        private static IEnumerable<UIElement> Elements(UIElement element)
+        {
+            IEnumerable<UIElement> children = (IEnumerable<UIElement>)(element as Panel)?.Children ?? new[] { (element as UserControl)?.Content };
+            return new[] { element }.Concat(children.Where(child => child != null).SelectMany(Elements));
         }
 
         public static void Print(object element, TextWriter output)
