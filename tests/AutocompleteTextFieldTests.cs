@@ -23,7 +23,7 @@ namespace FrontEnd.Tests
                 <list id='{Id(4)}' title='Towns'><item id='1' title='Amsterdam'/><item id='2' title='Antwerp'/><item id='3' title='Athens'/><item id='4' name='a.txt'/><item id='5' title='Berlin'/></list>
                 <list id='{Id(5)}' title='Hidden Styles' hidden='true'/>
                 <list id='{Id(6)}' title='Contacts'>{Town(P("LookUpList", "String", Service("http://x", 4)) + P("ListInterval", "Int32", 250) + P("ItemsToDisplay", "Int32", 2)
-                  + P("MinimumPrefixLength", "Int32", 3) + P("EnableAnimations", "Boolean", true) + P("DelimiterCharacters", "String", ";"))}<item id='1' title='Ann' Town='Berlin'/></list>
+                  + P("MinimumPrefixLength", "Int32", 3) + P("EnableAnimations", "Boolean", true) + P("DelimiterCharacters", "String", ";"))}<item id='1' title='Ann' Town='Berlin'/><item id='2' title='Bob'/></list>
                 <list id='{Id(7)}' title='Notes'/>
               </web>
               <web url='/team' id='{Id(3)}' title='Team'>
@@ -110,6 +110,7 @@ namespace FrontEnd.Tests
             Assert.Contains("Athens", page);
             Assert.DoesNotContain("TextBox1", page);
             Assert.DoesNotContain("AutoCompleteExtender(", page);
+            Assert.Matches("<input type=\"text\" maxlength=\"255\" name=\"\\w+\\$TextBox1\"", site.Get($"/_layouts/listform.aspx?List={Id(6)}&ID=2&Mode=Edit"));
         }
 
         private string Complete(string request)

@@ -92,8 +92,8 @@ namespace DranoNia.AutocompleteTextField {
             }
             set {
                 EnsureChildControls();
-                // A null value throws here; callers must pass a non-null value.
-                TextBox1.Text = value.ToString();
+                // A null value, as for an empty field, leaves the box empty.
+                TextBox1.Text = Convert.ToString(value);
             }
         }
 

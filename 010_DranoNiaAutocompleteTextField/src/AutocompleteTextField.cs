@@ -1,4 +1,4 @@
-using System.Collections.Generic;
+using System.Collections.Concurrent;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.WebControls;
 
@@ -14,12 +14,12 @@ namespace DranoNia.AutocompleteTextField {
         /// Static maps are shared by every instance and thread in the process, keyed by the current
         /// request context's hash; entries live until Update removes them.
         /// </summary>
-        private static Dictionary<int, string> updatedLookUpListProperty = new Dictionary<int, string>();
-        private static Dictionary<int, int> updatedListIntervalProperty = new Dictionary<int, int>();
-        private static Dictionary<int, int> updatedMinimumPrefixLengthProperty = new Dictionary<int, int>();
-        private static Dictionary<int, int> updatedItemsToDisplayProperty = new Dictionary<int, int>();
-        private static Dictionary<int, bool> updatedEnableAnimationsProperty = new Dictionary<int, bool>();
-        private static Dictionary<int, string> updatedDelimiterCharactersProperty = new Dictionary<int, string>();
+        private static ConcurrentDictionary<int, string> updatedLookUpListProperty = new ConcurrentDictionary<int, string>();
+        private static ConcurrentDictionary<int, int> updatedListIntervalProperty = new ConcurrentDictionary<int, int>();
+        private static ConcurrentDictionary<int, int> updatedMinimumPrefixLengthProperty = new ConcurrentDictionary<int, int>();
+        private static ConcurrentDictionary<int, int> updatedItemsToDisplayProperty = new ConcurrentDictionary<int, int>();
+        private static ConcurrentDictionary<int, bool> updatedEnableAnimationsProperty = new ConcurrentDictionary<int, bool>();
+        private static ConcurrentDictionary<int, string> updatedDelimiterCharactersProperty = new ConcurrentDictionary<int, string>();
 
         /// <summary>
         /// Stages a value for a field not yet saved; it wins over the stored value in the getter
@@ -187,22 +187,22 @@ namespace DranoNia.AutocompleteTextField {
             // Staged entries are dropped only after base.Update() succeeds; if it throws, they
             // stay for this context.
             if (updatedLookUpListProperty.ContainsKey(ContextId)) {
-                updatedLookUpListProperty.Remove(ContextId);
+                updatedLookUpListProperty.TryRemove(ContextId, out _);
             }
             if (updatedListIntervalProperty.ContainsKey(ContextId)) {
-                updatedListIntervalProperty.Remove(ContextId);
+                updatedListIntervalProperty.TryRemove(ContextId, out _);
             }
             if (updatedItemsToDisplayProperty.ContainsKey(ContextId)) {
-                updatedItemsToDisplayProperty.Remove(ContextId);
+                updatedItemsToDisplayProperty.TryRemove(ContextId, out _);
             }
             if (updatedMinimumPrefixLengthProperty.ContainsKey(ContextId)) {
-                updatedMinimumPrefixLengthProperty.Remove(ContextId);
+                updatedMinimumPrefixLengthProperty.TryRemove(ContextId, out _);
             }
             if (updatedEnableAnimationsProperty.ContainsKey(ContextId)) {
-                updatedEnableAnimationsProperty.Remove(ContextId);
+                updatedEnableAnimationsProperty.TryRemove(ContextId, out _);
             }
             if (updatedDelimiterCharactersProperty.ContainsKey(ContextId)) {
-                updatedDelimiterCharactersProperty.Remove(ContextId);
+                updatedDelimiterCharactersProperty.TryRemove(ContextId, out _);
             }
         }
 

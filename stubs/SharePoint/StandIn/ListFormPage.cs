@@ -39,7 +39,7 @@ namespace SharePointStandIn
             base.OnLoad(e);
             if (!IsPostBack && mode == SPControlMode.Edit)
                 foreach (BaseFieldControl control in controls)
-                    control.Value = SPContext.Current.ListItem[control.FieldName] ?? "";
+                    control.Value = SPContext.Current.ListItem[control.FieldName];
         }
 
         protected void SaveClick(object sender, EventArgs e)
