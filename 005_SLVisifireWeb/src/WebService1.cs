@@ -15,7 +15,7 @@ namespace SLVisifire.Web
         public List<ChartItem> GetResult()
         {
             List<ChartItem> list = new List<ChartItem>();
-            AdomdConnection conn = new AdomdConnection();
+            using AdomdConnection conn = new AdomdConnection();
             conn.ConnectionString = "provider=msolap ;Integrated Security =SSPI ;Data Source= localhost ;Catalog = Adventure Works DW 2008 ;";
             conn.Open();
             AdomdCommand cmd = new AdomdCommand();
@@ -24,7 +24,7 @@ namespace SLVisifire.Web
 
             // With the measure on axis 0 and categories on axis 1, each row yields the category
             // caption at index 0 and its order count at index 1.
-            AdomdDataReader rdr = cmd.ExecuteReader();
+            using AdomdDataReader rdr = cmd.ExecuteReader();
             while (rdr.Read())
             {
                 ChartItem item = new ChartItem();

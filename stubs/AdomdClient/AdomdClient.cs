@@ -9,7 +9,7 @@ using System.Text.RegularExpressions;
 
 namespace Microsoft.AnalysisServices.AdomdClient
 {
-    public class AdomdConnection
+    public class AdomdConnection : IDisposable
     {
         public string ConnectionString { get; set; }
 
@@ -23,6 +23,12 @@ namespace Microsoft.AnalysisServices.AdomdClient
             string folder = Environment.GetEnvironmentVariable("AdomdDataFolder")
                 ?? ConfigurationManager.AppSettings["AdomdDataFolder"];
             CatalogFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, folder, (string)builder["Catalog"]);
+        }
+
+        // Closes the connection: a command needs it opened again.
+        public void Dispose()
+        {
+            CatalogFolder = null;
         }
     }
 
@@ -42,7 +48,7 @@ namespace Microsoft.AnalysisServices.AdomdClient
         }
     }
 
-    public class AdomdDataReader
+    public class AdomdDataReader : IDisposable
     {
         private readonly string[] lines;
         private readonly int column;
@@ -69,6 +75,12 @@ namespace Microsoft.AnalysisServices.AdomdClient
         public object this[int index]
         {
             get { return current[index]; }
+        }
+
+        // Closes the reader: no row is current after it.
+        public void Dispose()
+        {
+            current = null;
         }
     }
 }
