@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using CyvoFen.DatabaseUpdater;
 using Xunit;
 
@@ -66,6 +67,35 @@ namespace FrontEnd.Tests
                     Directory.Delete(folder, true);
                 }
             }
+        }
+
+        static object Call(Main main, string method, params object[] arguments)
+        {
+            return typeof(Main).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, arguments);
+        }
+
+        [Fact]
+        public void AnUpdateThatCannotConnectIsReportedFailed()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            string webConfig = Path.Combine(folder, "web.config");
+            File.WriteAllText(webConfig, File.ReadAllText(Path.Combine(WebSite.Root, "stubs/SqlServer/Enterprise/web.config")).Replace(",1433;", $",{WebSite.FreePort()};Connect Timeout=1;"));
+            using (Main main = new Main())
+            {
+                // The worker reports to the form's thread, which the loop below keeps pumping.
+                Assert.NotEqual(IntPtr.Zero, main.Handle);
+                System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                Call(main, "Main_Load", null, EventArgs.Empty);
+                Call(main, "DoUpdate", webConfig);
+                Stopwatch time = Stopwatch.StartNew();
+                while (!main.Controls["txtStatus"].Text.Contains("=====") && time.Elapsed.TotalSeconds < 60)
+                {
+                    Application.DoEvents();
+                }
+                Assert.Contains("UPDATE FAILED: ", main.Controls["txtStatus"].Text);
+            }
+            Directory.Delete(folder, true);
         }
 
         [Fact]

@@ -229,6 +229,8 @@ namespace CyvoFen.DatabaseUpdater
 			string UpdateStatus = "UPDATE COMPLETE";
 			if (e.Cancelled)
 				UpdateStatus = "UPDATE CANCELLED";
+			if (e.Error != null)
+				UpdateStatus = "UPDATE FAILED: " + e.Error.Message;
 			UpdateStatusTextHandler(Environment.NewLine + Environment.NewLine + "==================================="
 				+ Environment.NewLine + UpdateStatus + Environment.NewLine
 				+ "===================================");
@@ -324,7 +326,7 @@ namespace CyvoFen.DatabaseUpdater
 							_PostScriptPath = string.Join(" ", CommandArgs2, 1, CommandArgs2.Length - 1).Replace("\"", "").Trim();
 						}
 						if (_PostScriptPath != string.Empty && File.Exists(_PostScriptPath)) {
-							m_PostScript = File.OpenText(_PostScriptPath).ReadToEnd().Trim();
+							m_PostScript = File.ReadAllText(_PostScriptPath).Trim();
 						}
 						break;
 					case "help":
@@ -484,7 +486,7 @@ namespace CyvoFen.DatabaseUpdater
 			}
 			// Only the major version's first digit is checked: "8" maps to 2000 and anything else,
 			// including an empty string after a failed query, maps to 2005.
-			if (SqlVersion.Substring(0, 1) == "8") {
+			if (SqlVersion.StartsWith("8")) {
 				return 2000;
 			}
 			else {
