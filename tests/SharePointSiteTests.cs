@@ -81,6 +81,7 @@ namespace FrontEnd.Tests
             Assert.Contains(site.Url + "/_layouts/listedit.aspx?List={0c6a1f9e-0000-4000-8000-000000000001}", menu);
             Assert.DoesNotContain("Hidden Styles", menu);
             Assert.Contains(site.Url + "/_catalogs/wp/Forms/AllItems.aspx", menu);
+            Assert.Contains(site.Url + "/_layouts/ManageFeatures.aspx?Scope=Site", menu);
         }
 
         [Fact]

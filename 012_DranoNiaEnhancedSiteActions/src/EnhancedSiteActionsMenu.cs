@@ -15,7 +15,8 @@ namespace DranoNia.EnhancedSiteActions
     {
       // With this false, a failed CheckPermissions throws UnauthorizedAccessException instead of
       // redirecting to the access denied page. Every catch block in this class depends on that, so
-      // this must run before any check.
+      // this must run before any check; the site's own setting is put back once the menu is built.
+      bool catchAccessDenied = SPContext.Current.Site.CatchAccessDeniedException;
       SPContext.Current.Site.CatchAccessDeniedException = false;
       base.CreateChildControls();
       try
@@ -25,7 +26,7 @@ namespace DranoNia.EnhancedSiteActions
         SPContext.Current.Web.CheckPermissions(SPBasePermissions.ManageSubwebs);
         MenuItemTemplate mt = GetNewItemTemplate(
           "Top Level Site Settings",
-          @"/_layouts/settings.aspx",
+          SPContext.Current.Site.Url + @"/_layouts/settings.aspx",
           @"/_layouts/images/crtsite.gif",
           "Manage site settings for top level site.");
         // Sequence 399 places this item just before the submenus, which use 400 to 403.
@@ -43,6 +44,7 @@ namespace DranoNia.EnhancedSiteActions
       AddFeatureSettings();
       AddUserAndPermissions();
       AddGalleries();
+      SPContext.Current.Site.CatchAccessDeniedException = catchAccessDenied;
     }
 
     private void AddListSettings()
@@ -109,7 +111,7 @@ namespace DranoNia.EnhancedSiteActions
       smt.Controls.Add(curlSiteMt);
 
       MenuItemTemplate curlSiteCollectionMt = GetNewItemTemplate(
-        "Site Collection features", @"/_layouts/ManageFeatures.aspx?Scope=Site",
+        "Site Collection features", SPContext.Current.Site.Url + @"/_layouts/ManageFeatures.aspx?Scope=Site",
         @"/_layouts/images/WssBasicWebPartsFeature.gif",
         "Manage features for this site collection.");
 
