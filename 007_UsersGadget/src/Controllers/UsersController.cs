@@ -190,7 +190,7 @@ namespace UsersGadget.Controllers
         /// <returns>Generated number</returns>
         public int RandomNumber(int minValue, int maxValue)
         {
-            Random random = new Random(DateTime.Now.Millisecond);
+            Random random = new Random(Guid.NewGuid().GetHashCode());
 
             if (maxValue < minValue)
             {
