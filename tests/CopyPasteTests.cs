@@ -72,7 +72,7 @@ namespace FrontEnd.Tests
         public void AListPageOffersToPasteTheCopiedItemOnlyWithTheCookie()
         {
             string page = ListPage("/team", Archive);
-            Assert.Contains($"<li title=\"From &#39;Home&#39; in &#39;Reports&#39;.\"><a href=\"{site.Url}/team/_layouts/DranoNia.CopyPaste.Paste.aspx?listid={Archive}&amp;Source={page}\"><img src=\"_layouts/images/menuuploaddocument.gif\" alt=\"\" />Paste report.txt</a></li>",
+            Assert.Contains($"<li title=\"From &#39;Home&#39; in &#39;Reports&#39;.\"><a href=\"{site.Url}/team/_layouts/DranoNia.CopyPaste.Paste.aspx?listid={Archive}&amp;Source={System.Web.HttpUtility.UrlEncode(page)}\"><img src=\"_layouts/images/menuuploaddocument.gif\" alt=\"\" />Paste report.txt</a></li>",
                 Page(page, Cookie));
             Assert.Contains("<ul id=\"ListMenu\"></ul>", Page(page));
         }

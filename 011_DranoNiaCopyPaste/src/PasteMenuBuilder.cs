@@ -25,8 +25,8 @@ namespace DranoNia.CopyPaste
                     if (SPContext.Current.List != null)
                     {
                         // Open the site and get hold of the necessary library objects
-                        var sourceSite = new SPSite(cookie["siteurl"]);
-                        var sourceWeb = sourceSite.OpenWeb(new Guid(cookie["webid"]));
+                        using var sourceSite = new SPSite(cookie["siteurl"]);
+                        using var sourceWeb = sourceSite.OpenWeb(new Guid(cookie["webid"]));
                         var sourceList = sourceWeb.Lists[new Guid(cookie["listid"])];
                         var libraryItem = sourceList.GetItemById(int.Parse(cookie["itemid"]));
 
@@ -36,13 +36,11 @@ namespace DranoNia.CopyPaste
                         item.Description = string.Format("From '{0}' in '{1}'.", sourceWeb.Title, sourceList.Title);
                         item.ImageUrl = "_layouts/images/menuuploaddocument.gif";
                         string clientScript = string.Format("{0}/_layouts/DranoNia.CopyPaste.Paste.aspx?listid={1}&amp;Source={2}",
-                            SPContext.Current.Web.Url, SPContext.Current.List.ID.ToString(), HttpContext.Current.Request.Url);
+                            SPContext.Current.Web.Url, SPContext.Current.List.ID.ToString(), HttpUtility.UrlEncode(HttpContext.Current.Request.Url.ToString()));
                         item.ClientOnClickNavigateUrl = clientScript;
 
-                        // Add the item, clean up, and exit!
+                        // Add the item and exit; the using declarations clean up.
                         Controls.Add(item);
-                        sourceWeb.Dispose();
-                        sourceSite.Dispose();
                     }
                 }
             }
