@@ -100,7 +100,7 @@ namespace Scoreboard.WebServices.Setup
 			}
 
 			// adjust virtual directory paths
-			DirectoryEntry root = new DirectoryEntry("IIS://localhost/W3SVC/1/Root/CyvoFenLive");
+			using DirectoryEntry root = new DirectoryEntry("IIS://localhost/W3SVC/1/Root/CyvoFenLive");
 			// Must match targetDir in MoveSite, otherwise the virtual directory points away from
 			// the copied files.
 			root.Properties["Path"].Value = @"C:\Program Files\CyvoFen\Live\WebRoot\";
@@ -124,7 +124,7 @@ namespace Scoreboard.WebServices.Setup
 		private void ConfigureDatabase(string targetSite, string targetVDir, string connectionString)
 		{
 			//Note that all operations are performed on the the default web site
-			DirectoryEntry des = new DirectoryEntry("IIS://localhost/" + targetSite);
+			using DirectoryEntry des = new DirectoryEntry("IIS://localhost/" + targetSite);
 
 			//Open configuration of Web, e.g. http://localhost/Web
 			Configuration cfg = WebConfigurationManager.OpenWebConfiguration("/" + targetVDir);
