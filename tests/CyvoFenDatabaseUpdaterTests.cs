@@ -103,9 +103,8 @@ namespace FrontEnd.Tests
         {
             using (Main main = new Main())
             {
-                MethodInfo load = typeof(Main).GetMethod("Main_Load", BindingFlags.NonPublic | BindingFlags.Instance);
-                load.Invoke(main, new object[] { null, EventArgs.Empty });
-                typeof(Main).GetMethod("RunWithCommandArgs", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { new[] { "CyvoFen.DatabaseUpdater.exe", "/help" } });
+                Call(main, "Main_Load", null, EventArgs.Empty);
+                Call(main, "RunWithCommandArgs", new object[] { new[] { "CyvoFen.DatabaseUpdater.exe", "/help" } });
                 using (StreamReader help = new StreamReader(typeof(Main).Assembly.GetManifestResourceStream("CyvoFen.DatabaseUpdater.Help.txt")))
                 {
                     Assert.Equal(help.ReadToEnd(), main.Controls["txtStatus"].Text);
