@@ -9,34 +9,32 @@ namespace CircularGauge {
         [System.Diagnostics.DebuggerNonUserCode()]
         private static void __ENCAddToList(object value) {
             int index;
-            int num2;
-            System.Collections.Generic.List<System.WeakReference> list = __ENCList;
+            int i;
             bool lockTaken = false;
             try {
-                System.Threading.Monitor.Enter(list, ref lockTaken);
+                System.Threading.Monitor.Enter(__ENCList, ref lockTaken);
                 if ((__ENCList.Count == __ENCList.Capacity)) {
                     index = 0;
-                    int num3 = 0;
-                    int num4 = (__ENCList.Count - 1);
-                    num2 = num3;
-                    while ((num2 <= num4)) {
-                        System.WeakReference item = __ENCList[num2];
+                    int last = (__ENCList.Count - 1);
+                    i = 0;
+                    while ((i <= last)) {
+                        System.WeakReference item = __ENCList[i];
                         if (item.IsAlive) {
-                            if ((num2 != index)) {
-                                __ENCList[index] = __ENCList[num2];
+                            if ((i != index)) {
+                                __ENCList[index] = __ENCList[i];
                             }
                             index++;
                         }
-                        num2++;
+                        i++;
                     }
                     __ENCList.RemoveRange(index, (__ENCList.Count - index));
                     __ENCList.Capacity = __ENCList.Count;
                 }
-                __ENCList.Add(new System.WeakReference(System.Runtime.CompilerServices.RuntimeHelpers.GetObjectValue(value)));
+                __ENCList.Add(new System.WeakReference(value));
             }
             finally {
                 if (lockTaken) {
-                    System.Threading.Monitor.Exit(list);
+                    System.Threading.Monitor.Exit(__ENCList);
                 }
             }
         }
@@ -72,8 +70,7 @@ namespace CircularGauge {
                 // Quotes become apostrophes and CRLF becomes a literal backslash-n, so the message
                 // stays inside the quoted script string built below.
                 errorMsg = errorMsg.Replace('"', '\'').Replace("\r\n", @"\n");
-                System.Windows.Browser.HtmlPage.Window.Eval((("throw new Error(\"Unhandled Error in Silverlight Application " 
-                                + (errorMsg + ("\");" + "")))));
+                System.Windows.Browser.HtmlPage.Window.Eval("throw new Error(\"Unhandled Error in Silverlight Application " + errorMsg + "\");");
             }
             catch (System.Exception) {
             }
