@@ -272,24 +272,21 @@ namespace CyvoFen.DatabaseUpdater
 
 			string[] CommandArgs = CommandArgsString.Split('/');
 
-			// if no commands for auto update are issued, we will display the help
-			bool bHelp = true;
-
 			string SQLInstanceName = String.Empty;
 			PortalType UpdateType = PortalType.Invalid;
-			string[] CommandArgs2 = null;
+			string[] ArgWords = null;
 			string _PostScriptPath = null;
 			foreach (string arg in CommandArgs) {
-				CommandArgs2 = arg.Split(' ');
-				switch (CommandArgs2[0].ToLower()) {
+				ArgWords = arg.Split(' ');
+				switch (ArgWords[0].ToLower()) {
 					case "unattended":
 						m_IsUnattended = true;
 						break;
 					case "webconfig":
-						if (CommandArgs2.Length >= 2) {
+						if (ArgWords.Length >= 2) {
 							// Words after the switch name are joined back and quotes removed, so
 							// "/webconfig C:\My Site\web.config" gives the full path.
-							_WebConfigFile = string.Join(" ", CommandArgs2, 1, CommandArgs2.Length - 1).Replace("\"", "").Trim();
+							_WebConfigFile = string.Join(" ", ArgWords, 1, ArgWords.Length - 1).Replace("\"", "").Trim();
 							if (ValidateWebConfigFile(_WebConfigFile)) {
 								txtPortalPath.Text = _WebConfigFile;
 							}
@@ -302,12 +299,12 @@ namespace CyvoFen.DatabaseUpdater
 						}
 						break;
 					case "sqlinstance":
-						if (CommandArgs2.Length >= 2) {
-							SQLInstanceName = string.Join(" ", CommandArgs2, 1, CommandArgs2.Length - 1).Replace("\"", "").Trim();
+						if (ArgWords.Length >= 2) {
+							SQLInstanceName = string.Join(" ", ArgWords, 1, ArgWords.Length - 1).Replace("\"", "").Trim();
 						}
 						break;
 					case "updatetype":
-						string updatetype = CommandArgs2.Length >= 2 ? CommandArgs2[1].ToLower() : string.Empty;
+						string updatetype = ArgWords.Length >= 2 ? ArgWords[1].ToLower() : string.Empty;
 						if (updatetype == "portal") {
 							UpdateType = PortalType.Enterprise;
 						}
@@ -322,8 +319,8 @@ namespace CyvoFen.DatabaseUpdater
 						// A bare /postscript falls back to postscript.sql in the working
 						// directory, and it is silently ignored if that file is missing.
 						_PostScriptPath = "postscript.sql";
-						if (CommandArgs2.Length >= 2) {
-							_PostScriptPath = string.Join(" ", CommandArgs2, 1, CommandArgs2.Length - 1).Replace("\"", "").Trim();
+						if (ArgWords.Length >= 2) {
+							_PostScriptPath = string.Join(" ", ArgWords, 1, ArgWords.Length - 1).Replace("\"", "").Trim();
 						}
 						if (_PostScriptPath != string.Empty && File.Exists(_PostScriptPath)) {
 							m_PostScript = File.ReadAllText(_PostScriptPath).Trim();
@@ -514,7 +511,7 @@ namespace CyvoFen.DatabaseUpdater
 				m_CurrentCount = 0;
 				//Execute Individual Sql Commands
 				conn.Open();
-				conn.InfoMessage += (infoSender, infoArgs) => SQLMessageHandler(infoSender, infoArgs);
+				conn.InfoMessage += SQLMessageHandler;
 				using (SqlCommand cmd = conn.CreateCommand()) {
 
 					cmd.Connection = conn;
@@ -574,10 +571,9 @@ namespace CyvoFen.DatabaseUpdater
 			}
 		}
 
-		private bool SQLMessageHandler(object sender, SqlInfoMessageEventArgs e)
+		private void SQLMessageHandler(object sender, SqlInfoMessageEventArgs e)
 		{
 			UpdateStatusTextHandler(e.Message);
-			return true;
 		}
 		// hide the password of a connection string shown in the status log
 		private string MaskPassword(string connectionString)
@@ -664,11 +660,11 @@ namespace CyvoFen.DatabaseUpdater
 					try {
 						retval = xDoc.SelectSingleNode("configuration/connectionStrings/add[@name='Scoreboard']").Attributes["connectionString"].Value;
 					}
-					catch (Exception ex) {
+					catch (Exception) {
 						try {
 							retval = xDoc.SelectSingleNode("configuration/connectionStrings/add[@name='scoreboard']").Attributes["connectionString"].Value;
 						}
-						catch (Exception ex1) {
+						catch (Exception) {
 							UpdateStatusTextHandler(Environment.NewLine + "INVALID OR UNRECOGNIZED PORTAL. Unable to complete update.");
 						}
 					}

@@ -11,7 +11,7 @@ namespace CyvoFen.DatabaseUpdater
 		[STAThread]
 		public static void Main()
 		{
-			Application.Run(new global::CyvoFen.DatabaseUpdater.Main());
+			Application.Run(new Main());
 		}
 	}
 }
