@@ -62,7 +62,7 @@ namespace StatisticsMap
         /// Running number stored as LocationNum on each new graphic, starting at 0 and raised once
         /// per confirmed point.
         /// </summary>
-        private int i = 0;
+        private int locationNum = 0;
         public MainPage()
         {
             InitializeComponent();
@@ -127,7 +127,7 @@ namespace StatisticsMap
         {
 
             //该方法中创建新的graphic，并向graphiclayer中添加graphic
-            Graphic graphic2 = new Graphic()
+            Graphic graphic = new Graphic()
             {
                 Geometry = new MapPoint(PositionX, PositionY),
                 Symbol = this.LayoutRoot.Resources["MarkerSymbol"] as Symbol
@@ -136,20 +136,20 @@ namespace StatisticsMap
             #region 获取用户录入的所有信息并创建属性字典表
 
             // 用RealPConcentration来保存设置的Pollution值保存下来
-            graphic2.Attributes.Add("RealPConcentration", pollutionValue.AddPollutionATextBox.Text);
-            graphic2.Attributes.Add("Location", string.Format("x={0}, y={1}", PositionX, PositionY));
+            graphic.Attributes.Add("RealPConcentration", pollutionValue.AddPollutionATextBox.Text);
+            graphic.Attributes.Add("Location", string.Format("x={0}, y={1}", PositionX, PositionY));
             // The keys are crossed on purpose relative to the chart: PolutionC holds the A box and
             // PolutionA holds the C box, and CreateChart reads PolutionC for label A and PolutionA
             // for label C. Change both places together.
-            graphic2.Attributes.Add("PolutionC", pollutionValue.AddPollutionATextBox.Text);
-            graphic2.Attributes.Add("PolutionB", pollutionValue.AddPollutionBTextBox.Text);
-            graphic2.Attributes.Add("PolutionA", pollutionValue.AddPollutionCTextBox.Text);
+            graphic.Attributes.Add("PolutionC", pollutionValue.AddPollutionATextBox.Text);
+            graphic.Attributes.Add("PolutionB", pollutionValue.AddPollutionBTextBox.Text);
+            graphic.Attributes.Add("PolutionA", pollutionValue.AddPollutionCTextBox.Text);
             // Stored as an int, whereas the other attributes are strings.
-            graphic2.Attributes.Add("LocationNum", i);
+            graphic.Attributes.Add("LocationNum", locationNum);
 
             #endregion
 
-            gplayer.Graphics.Add(graphic2);
+            gplayer.Graphics.Add(graphic);
 
             // Each confirmed point gets its own info window; only the latest is kept in the field
             // that later graphic clicks reuse.
@@ -159,12 +159,12 @@ namespace StatisticsMap
                 IsOpen = true,
                 Map = Map,
                 ContentTemplate = this.LayoutRoot.Resources["MyFeatureLayerInfoWindowTemplate"] as DataTemplate,
-                Content = graphic2.Attributes
+                Content = graphic.Attributes
             };
             // Subscribes to button down with the handler named for button up; either event closes
             // the window.
             infoWindow.MouseLeftButtonDown += MyInfoWindow_MouseLeftButtonUp;
-            i++;
+            locationNum++;
             LayoutRoot.Children.Add(infoWindow);
         }
 
