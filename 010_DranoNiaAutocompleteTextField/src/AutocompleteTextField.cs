@@ -33,8 +33,7 @@ namespace DranoNia.AutocompleteTextField {
                 Init();
                 // A staged value for this request context comes first, then the value read from
                 // custom properties.
-                string val = updatedLookUpListProperty.ContainsKey(ContextId) ? updatedLookUpListProperty[ContextId] : lookuplist;
-                return val;
+                return updatedLookUpListProperty.ContainsKey(ContextId) ? updatedLookUpListProperty[ContextId] : lookuplist;
             }
             set {
                 // A direct set marks the field initialised, so a later Init will not overwrite it
