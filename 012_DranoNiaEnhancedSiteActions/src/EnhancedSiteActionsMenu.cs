@@ -188,11 +188,11 @@ namespace DranoNia.EnhancedSiteActions
       string curlSiteColumns = @"{0}/_layouts/mngfield.aspx";
       curlSiteColumns = string.Format(curlSiteColumns, SPContext.Current.Web.Url);
 
-      MenuItemTemplate curlSite = GetNewItemTemplate(
+      MenuItemTemplate curlSiteColumnsMt = GetNewItemTemplate(
         "Site Columns", curlSiteColumns, "/_layouts/images/menuaddcolumn.gif", 
         "Manage site columns for this site.");
 
-      smt.Controls.Add(curlSite);
+      smt.Controls.Add(curlSiteColumnsMt);
 
       string siteWebPartsUrl = string.Format("{0}/_catalogs/wp/Forms/AllItems.aspx", 
         SPContext.Current.Site.Url);
